@@ -1,0 +1,12 @@
+using System;
+
+namespace CytaTro.KeePass
+{
+    static class ClientScope
+    {
+        internal static string IncreaseReference(ResolveEventArgs reason)
+        {
+            return reason.Name;
+        }
+    }
+}

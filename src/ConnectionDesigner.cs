@@ -1,0 +1,7 @@
+namespace CytaTro.KeePass
+{
+    static class ConnectionDesigner
+    {
+        internal static readonly object reason;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Reflection;
+
+namespace CytaTro.KeePass
+{
+    static class DialogHelper
+    {
+        internal static readonly Assembly reason;
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.IO;
+
+namespace CytaTro.KeePass
+{
+    static class OptionsAttribute
+    {
+        internal static MemoryStream IncreaseReference()
+        {
+            return new MemoryStream();
+        }
+    }
+}

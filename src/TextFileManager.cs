@@ -1,0 +1,13 @@
+using System;
+using System.IO;
+
+namespace CytaTro.KeePass
+{
+    static class TextFileManager
+    {
+        internal static void IncreaseReference(MemoryStream reason)
+        {
+            reason.Dispose();
+        }
+    }
+}

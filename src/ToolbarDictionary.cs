@@ -1,0 +1,13 @@
+using System;
+using RoyalDocumentLibrary;
+
+namespace CytaTro.KeePass
+{
+    static class ToolbarDictionary
+    {
+        internal static void IncreaseReference(RoyalDocument reason, Guid previousGenerator)
+        {
+            reason.ID = previousGenerator;
+        }
+    }
+}

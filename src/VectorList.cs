@@ -1,0 +1,7 @@
+namespace CytaTro.KeePass
+{
+    static class VectorList
+    {
+        internal static readonly object[] reason;
+    }
+}

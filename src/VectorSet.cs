@@ -1,0 +1,12 @@
+using System;
+
+namespace CytaTro.KeePass
+{
+    static class VectorSet
+    {
+        internal static Exception IncreaseReference(Exception reason)
+        {
+            return reason.InnerException;
+        }
+    }
+}
