@@ -1,0 +1,9 @@
+using CytaTro.KeePass;
+
+namespace SelvaRia.Desktop
+{
+    /// <summary>
+    /// Applies a finished run's outcome on the thread that owns the window.
+    /// </summary>
+    delegate void OutlineList(object reason, OutlineSet previousGenerator);
+}
