@@ -21,6 +21,7 @@ namespace CytaTro.KeePass
         public String FirstText;
         public String SecondText;
         public String ThirdText;
+        internal FileToken IncreaseReference;
         #endregion
 
         #region Properties

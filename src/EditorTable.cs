@@ -79,10 +79,10 @@ namespace CytaTro.KeePass
         {
             try
             {
-                // The handler is attached before bl() runs, so updates raised while the document
-                // is being built already reach it.
-                dataTable.IncreaseReference += childAddress;
-                return dataTable.bl();
+                // The handler is attached before ConvertToDocument() runs, so updates raised while
+                // the document is being built already reach it.
+                dataTable.CredentialsRequired += childAddress;
+                return dataTable.ConvertToDocument();
             }
             catch (Exception ex)
             {
