@@ -32,6 +32,7 @@ namespace CytaTro.KeePass {
     public EmulatorEventArgs ()
     {
       Reduce ();
+      m_invokeClose = new OutlineList (FormatDirectory);
     }
 
     /// <summary>
@@ -80,6 +81,7 @@ namespace CytaTro.KeePass {
       try
       {
         AddinEditor.IncreaseReference (m_control.IncreaseReference);
+        ListSymbol (null, new OutlineSet (true, null));
       }
       catch (Exception e)
       {
@@ -116,7 +118,7 @@ namespace CytaTro.KeePass {
     {
       try
       {
-        if (previousGenerator.IncreaseReference)
+        if (previousGenerator.Forecast)
         {
           // On the flagged branch, the close button caption and the status text are switched to
           // their completion strings.
@@ -127,7 +129,7 @@ namespace CytaTro.KeePass {
         {
           // Otherwise the exception's own message is shown as the status, and the export button is
           // reshown with a different caption so the user can try again.
-          labelStatus.Text = previousGenerator.IncreaseReference.Message;
+          labelStatus.Text = previousGenerator.Exception.Message;
           buttonExport.Visible = (0 != SolutionSet.IncreaseReference (832));
           buttonExport.Text = SymbolSet.urlCount;
         }
@@ -160,7 +162,7 @@ namespace CytaTro.KeePass {
         panelSuccess.Visible = (0 != SolutionSet.IncreaseReference (840));
         panelInfo.Visible = (0 != SolutionSet.IncreaseReference (844));
         panelInfo.Dock = (DockStyle) SolutionSet.IncreaseReference (848);
-        labelWarning.Text = m_control.z;
+        labelWarning.Text = m_control.FirstText;
         labelPercent.Text =
           string.Format (SymbolSet.previousGenerator, AddinEditor.a_);
         labelSuccess.Text =
@@ -199,16 +201,16 @@ namespace CytaTro.KeePass {
         e.Filter = SymbolSet.messageSet;
         // The initial folder and file name are used only when they are non-null and longer than
         // the looked-up threshold; otherwise the dialog falls back to its own defaults.
-        if ( m_control.aa != null &&
-             m_control.aa.Length > SolutionSet.IncreaseReference (864) )
+        if ( m_control.SecondText != null &&
+             m_control.SecondText.Length > SolutionSet.IncreaseReference (864) )
         {
-          e.InitialDirectory = m_control.aa;
+          e.InitialDirectory = m_control.SecondText;
         }
-        if ( m_control.ab != null )
+        if ( m_control.ThirdText != null )
         {
-          if (m_control.ab.Length > SolutionSet.IncreaseReference (868))
+          if (m_control.ThirdText.Length > SolutionSet.IncreaseReference (868))
           {
-            e.FileName = m_control.ab;
+            e.FileName = m_control.ThirdText;
           }
         }
         // Dismissing the dialog leaves the window open and the state unchanged.
@@ -229,7 +231,7 @@ namespace CytaTro.KeePass {
               string.Format (
                  SymbolSet.outputHandle, i.Message),
               string.Format (
-                 SymbolSet.parentFilter, AddinEditor.IncreaseReference),
+                 SymbolSet.parentFilter, AddinEditor.c_),
               MessageBoxButtons.OK, MessageBoxIcon.Error);
       }
     }

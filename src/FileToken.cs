@@ -428,6 +428,7 @@ namespace CytaTro.KeePass
                             {
                                 try
                                 {
+                                    XmlFileService.List();
                                     // An icon that cannot be loaded or converted is stored as an
                                     // empty string. One bad resource never stops the whole list
                                     // from being built.
