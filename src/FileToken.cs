@@ -413,10 +413,10 @@ namespace CytaTro.KeePass
                 {
                     // The icon list is built once, on first use, and shared by all instances.
                     // There is no lock, so two threads that arrive first at the same time may each
-                    // build a list.
+                    // build a list; a list is published only once it is full.
                     if (iconImages == null)
                     {
-                        iconImages = new List<string>();
+                        List<string> images = new List<string>();
                         num = SolutionSet.IncreaseReference(80);
                         while (num < iconNames.Length)
                         {
@@ -443,9 +443,11 @@ namespace CytaTro.KeePass
                             // Exactly one entry is added per step, whether or not loading
                             // succeeded. GetIconImage relies on this alignment when it looks up by
                             // index.
-                            iconImages.Add(text);
+                            images.Add(text);
                             num += SolutionSet.IncreaseReference(92);
                         }
+
+                        iconImages = images;
                     }
 
                     return iconImages;
@@ -472,9 +474,10 @@ namespace CytaTro.KeePass
         }
 
         /// <summary>
-        /// Opens the database and builds the connection document from it. Key failures are retried:
-        /// each pass rebuilds the key from the current Password, KeyFilePath and UseWindowsAccount
-        /// values. Any other failure ends the method by rethrowing.
+        /// Opens the database and builds the connection document from it. Key failures are retried
+        /// while a CredentialsRequired handler changes the credentials: each pass rebuilds the key
+        /// from the current Password, KeyFilePath and UseWindowsAccount values. Any other failure
+        /// ends the method by rethrowing.
         /// </summary>
         internal RoyalDocument ConvertToDocument()
         {
@@ -487,8 +490,8 @@ namespace CytaTro.KeePass
                 database = ConnectionDesigner.reason;
                 keePassDocumentConverterEventArgs = SymbolList.IncreaseReference(BuilderSet.IncreaseReference(this));
                 // This loop only ends when the database opens (the break after OpenDatabase) or an
-                // exception is rethrown. A handler that keeps giving back the same rejected
-                // credentials without asking to stop makes this loop forever.
+                // exception is rethrown. A rejection is rethrown when no handler changed the
+                // rejected credentials, so the same key is never tried twice.
                 while (true)
                 {
                     try
@@ -555,9 +558,9 @@ namespace CytaTro.KeePass
                             // the key. The handler may change the credentials or signal that the
                             // loop should stop.
                             BuilderContext.IncreaseReference(credentialsRequired, this, keePassDocumentConverterEventArgs);
-                            // When the args signal that the user gave up, the original key
-                            // exception is rethrown unchanged.
-                            if (ActivatorCollection.IncreaseReference(keePassDocumentConverterEventArgs))
+                            // When the args signal that the user gave up, or hold the credentials
+                            // just rejected, the original key exception is rethrown unchanged.
+                            if (ActivatorCollection.IncreaseReference(keePassDocumentConverterEventArgs) || GroupConverter.IncreaseReference(keePassDocumentConverterEventArgs) == RegistryFactory.IncreaseReference(this) && PcitureCollection.IncreaseReference(keePassDocumentConverterEventArgs) == ReferenceQueue.IncreaseReference(this) && ActivatorEventArgs.IncreaseReference(keePassDocumentConverterEventArgs) == ToolbarQueue.IncreaseReference(this))
                             {
                                 throw;
                             }
@@ -572,10 +575,18 @@ namespace CytaTro.KeePass
                 }
 
                 // The document is built while the database is still open, because CreateDocument
-                // reads the root group and the database properties. If CreateDocument throws,
-                // CloseDatabase is not reached.
-                RoyalDocument result = CreateDocument();
-                CloseDatabase();
+                // reads the root group and the database properties. The database is closed even
+                // if CreateDocument throws.
+                RoyalDocument result;
+                try
+                {
+                    result = CreateDocument();
+                }
+                finally
+                {
+                    CloseDatabase();
+                }
+
                 return result;
             }
             catch (Exception ex2)
@@ -688,8 +699,8 @@ namespace CytaTro.KeePass
         }
 
         /// <summary>
-        /// Closes the database through reflection. It is only called after a successful open and a
-        /// successful document build.
+        /// Closes the database through reflection. It is only called after a successful open,
+        /// whether or not the document build succeeds.
         /// </summary>
         private void CloseDatabase()
         {
@@ -826,9 +837,8 @@ namespace CytaTro.KeePass
         }
 
         /// <summary>
-        /// Copies the whole stream into memory and returns its bytes. The memory stream is disposed
-        /// in the finally block, even if the copy fails, but the source stream is left open for the
-        /// caller.
+        /// Copies the whole stream into memory and returns its bytes. The memory stream and the
+        /// source stream are disposed in the finally block, even if the copy fails.
         /// </summary>
         private static byte[] ReadAllBytes(Stream stream)
         {
@@ -847,6 +857,11 @@ namespace CytaTro.KeePass
                     if (memoryStream != null)
                     {
                         TextFileManager.IncreaseReference(memoryStream);
+                    }
+
+                    if (stream != null)
+                    {
+                        stream.Dispose();
                     }
                 }
 
