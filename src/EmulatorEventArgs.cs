@@ -193,9 +193,10 @@ namespace CytaTro.KeePass {
     /// </summary>
     private void ExitToolbox (object reason, EventArgs previousGenerator)
     {
+      SaveFileDialog e = null;
       try
       {
-        SaveFileDialog e = new SaveFileDialog ();
+        e = new SaveFileDialog ();
         e.Title = SymbolSet.container;
         e.DefaultExt = SymbolSet.previousSession;
         e.Filter = SymbolSet.messageSet;
@@ -233,6 +234,13 @@ namespace CytaTro.KeePass {
               string.Format (
                  SymbolSet.parentFilter, AddinEditor.c_),
               MessageBoxButtons.OK, MessageBoxIcon.Error);
+      }
+      finally
+      {
+        if (e != null)
+        {
+          e.Dispose ();
+        }
       }
     }
 
