@@ -491,7 +491,7 @@ namespace CytaTro.KeePass
                 keePassDocumentConverterEventArgs = SymbolList.IncreaseReference(BuilderSet.IncreaseReference(this));
                 // This loop only ends when the database opens (the break after OpenDatabase) or an
                 // exception is rethrown. A rejection is rethrown when no handler changed the
-                // rejected credentials, so the same key is never tried twice.
+                // rejected credentials, so a key is never tried twice in a row.
                 while (true)
                 {
                     try
