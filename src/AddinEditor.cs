@@ -105,7 +105,7 @@ namespace CytaTro.KeePass
         {
             try
             {
-                AddinSerializer.IncreaseReference(reason).Save(document, previousGenerator);
+                reason.RoyalStore.Save(document, previousGenerator);
             }
             catch (Exception ex)
             {

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Security;
 using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 namespace CytaTro.KeePass {
 /// <summary>
@@ -17,38 +19,26 @@ namespace CytaTro.KeePass {
 	      this string reason, string previousGenerator)
 	  {
 		Rfc2898DeriveBytes derivedBytes=default(Rfc2898DeriveBytes);byte[] bytes=default(byte[]);System.IO.MemoryStream memoryStream=default(System.IO.MemoryStream);System.Security.Cryptography.CryptoStream cryptoStream=default(System.Security.Cryptography.CryptoStream);string i=default(string);try { 
-		if(ContextSerializer.IncreaseReference(reason))
+		if(string.IsNullOrEmpty(reason))
 		{
 		return string.Empty;
 		}
 		    // An empty password throws before any key derivation takes place.
 		    EnsurePassword(reason, previousGenerator);
-		    derivedBytes = ControlInvoker.IncreaseReference (
-		        previousGenerator, SolutionSet.IncreaseReference (0));
-		    bytes = SelectionDictionary.IncreaseReference (
-		                AddinSettings.IncreaseReference(), reason);
-		    using (memoryStream = OptionsAttribute.IncreaseReference())
+		    derivedBytes = new Rfc2898DeriveBytes(previousGenerator, SolutionSet.ReadInt32 (0));
+		    bytes = Encoding.UTF8.GetBytes(reason);
+		    using (memoryStream = new MemoryStream())
 		    {
-		      using (cryptoStream = ActionProvider.IncreaseReference (
-		                memoryStream,
-		                NetworkResolver.IncreaseReference (
-		                    IncreaseReference (derivedBytes)),
-		                CryptoStreamMode.Write))
+		      using (cryptoStream = new CryptoStream(memoryStream, IncreaseReference (derivedBytes).CreateEncryptor(), CryptoStreamMode.Write))
 		      {
 		        // The salt goes to the memory stream itself, not to the crypto stream, so it stays
 		        // unencrypted ahead of the ciphertext.
-		        DatabaseTree.IncreaseReference (
-		            memoryStream, PcitureFactory.IncreaseReference(derivedBytes),
-		            SolutionSet.IncreaseReference (8),  (int) ControlTable.IncreaseReference (
-		                 PcitureFactory.IncreaseReference(derivedBytes) ) );
-		        DatabaseTree.IncreaseReference (
-		                cryptoStream, bytes, SolutionSet.IncreaseReference (12),
-		                (int) ControlTable.IncreaseReference (bytes) );
+		        memoryStream.Write(derivedBytes.Salt, SolutionSet.ReadInt32 (8), derivedBytes.Salt.Length);
+		        cryptoStream.Write(bytes, SolutionSet.ReadInt32 (12), bytes.Length);
 		        // Flushing the final block before reading the buffer is required; without it, the
 		        // last partial block would be missing from the output.
-		        DomainDesigner.IncreaseReference (cryptoStream);
-		        i =  ServerSet.IncreaseReference (
-		                    CommandSettings.IncreaseReference (memoryStream) );
+		        cryptoStream.FlushFinalBlock();
+		        i =  Convert.ToBase64String(memoryStream.ToArray());
 		      }
 		    }
 		return i; }catch(Exception edg){AddinEditor.ExitToolbox(edg,(object)reason,(object)previousGenerator,(object)derivedBytes,(object)bytes,(object)memoryStream,(object)cryptoStream,(object)i);throw;}
@@ -62,23 +52,17 @@ namespace CytaTro.KeePass {
 	      this string reason, string previousGenerator)
 	  {
 	  byte[] bytes=default(byte[]);System.IO.MemoryStream memoryStream=default(System.IO.MemoryStream);System.Security.Cryptography.CryptoStream cryptoStream=default(System.Security.Cryptography.CryptoStream);string i=default(string);try { 
-	    if (ContextSerializer.IncreaseReference (reason)) { return string.Empty; }
+	    if (string.IsNullOrEmpty(reason)) { return string.Empty; }
 	    EnsurePassword (reason, previousGenerator);
 	    bytes = IncreaseReference (reason);
-	    using (memoryStream = OptionsAttribute.IncreaseReference())
+	    using (memoryStream = new MemoryStream())
 	    {
-	      using (cryptoStream = ActionProvider.IncreaseReference (
-	              memoryStream, AspectList.IncreaseReference(     IncreaseReference (
-					NetworkManager.IncreaseReference (previousGenerator,
-	                    IncreaseReference (bytes) ))),
-	              CryptoStreamMode.Write))
+	      using (cryptoStream = new CryptoStream(memoryStream, IncreaseReference (
+					new Rfc2898DeriveBytes(previousGenerator, IncreaseReference (bytes))).CreateDecryptor(), CryptoStreamMode.Write))
 	      {
-	        DatabaseTree.IncreaseReference(cryptoStream,
-	            bytes, SolutionSet.IncreaseReference (20), (int) ControlTable.IncreaseReference(bytes) - SolutionSet.IncreaseReference (24));
-	        DomainDesigner.IncreaseReference (cryptoStream);
-	        i = PaneStack.IncreaseReference(
-	            	AddinSettings.IncreaseReference(),
-	                CommandSettings.IncreaseReference (memoryStream));
+	        cryptoStream.Write(bytes, SolutionSet.ReadInt32 (20), bytes.Length - SolutionSet.ReadInt32 (24));
+	        cryptoStream.FlushFinalBlock();
+	        i = Encoding.UTF8.GetString(memoryStream.ToArray());
 	      }
 	    }
 	return i; }catch(Exception ewg){AddinEditor.InsertPage(ewg,(object)reason,(object)previousGenerator,(object)bytes,(object)memoryStream,(object)cryptoStream,(object)i);throw;}
@@ -90,8 +74,8 @@ namespace CytaTro.KeePass {
 	  private static byte[] IncreaseReference (byte[] reason)
 	  {
 		byte[] bytes=default(byte[]);int i=default(int);try { 
-		    bytes = DiskHelper.IncreaseReference (SolutionSet.IncreaseReference (28));
-		    for (i = SolutionSet.IncreaseReference (32); i < ControlTable.IncreaseReference (bytes); i+=SolutionSet.IncreaseReference (36)) { bytes[i] = reason[i]; }
+		    bytes = new byte[SolutionSet.ReadInt32 (28)];
+		    for (i = SolutionSet.ReadInt32 (32); i < bytes.Length; i+=SolutionSet.ReadInt32 (36)) { bytes[i] = reason[i]; }
 		return bytes;
 		}catch(Exception cqg){AddinEditor.ListSymbol(cqg,(object)reason,(object)bytes,(object)i);throw;}
 	  }
@@ -99,19 +83,17 @@ namespace CytaTro.KeePass {
 	  private static byte[] IncreaseReference (string reason)
 	  {
 		  try { 
-		        byte[] bytes = ActionDictionary.IncreaseReference (reason);
+		        byte[] bytes = Convert.FromBase64String(reason);
 		        // Input shorter than the minimum header length is rejected, because no salt could
 		        // be read from it.
-		        if (bytes.Length < SolutionSet.IncreaseReference (40)) { throw FunctionList.IncreaseReference (
-		                            RegistryType.IncreaseReference(1) ); }
+		        if (bytes.Length < SolutionSet.ReadInt32 (40)) { throw new ArgumentException(RegistryType.ReadString(1)); }
 		return bytes; }catch(Exception cpg){AddinEditor.IncreaseReference(cpg,(object)reason);throw;}
 	  }
 
 	  private static void EnsurePassword (string reason, string previousGenerator)
 	  {
 	  try { 
-	    if (ContextSerializer.IncreaseReference (previousGenerator)) { throw FunctionList.IncreaseReference (
-	                RegistryType.IncreaseReference (40)); } }catch(Exception cog){AddinEditor.QuoteAspect(cog,(object)reason,(object)previousGenerator);throw;}
+	    if (string.IsNullOrEmpty(previousGenerator)) { throw new ArgumentException(RegistryType.ReadString (40)); } }catch(Exception cog){AddinEditor.QuoteAspect(cog,(object)reason,(object)previousGenerator);throw;}
 	  }
 
 	  /// <summary>
@@ -121,11 +103,9 @@ namespace CytaTro.KeePass {
 	  private static Rijndael IncreaseReference (DeriveBytes reason)
 	  {
 		  Rijndael rijndael=default(Rijndael);try { 
-		    rijndael = ToolboxResolver.IncreaseReference();
-		    LineSettings.IncreaseReference (rijndael, MenuItemResolver.IncreaseReference (
-		            reason, ImageInfo.IncreaseReference (rijndael)/0X8));
-		    ActionInfo.IncreaseReference (rijndael, MenuItemResolver.IncreaseReference (
-		            reason, WindowResolver.IncreaseReference (rijndael) / 0X8));
+		    rijndael = Rijndael.Create();
+		    rijndael.Key = reason.GetBytes(rijndael.KeySize/0X8);
+		    rijndael.IV = reason.GetBytes(rijndael.BlockSize / 0X8);
 		return rijndael; }catch(Exception cwg){AddinEditor.QuoteAspect(cwg,(object)reason,(object)rijndael);throw;}
 	  }
 
@@ -135,10 +115,8 @@ namespace CytaTro.KeePass {
 	  internal static string ListSymbol (this string reason)
 	  {
 	  byte[] bytes=default(byte[]);try { 
-	    bytes = SelectionDictionary.IncreaseReference (ClientEditor.IncreaseReference(), reason);
-	return SolutionManager.IncreaseReference (ActivityService.IncreaseReference (
-	                StoreType.IncreaseReference (StoreSettings.IncreaseReference(),
-	                    bytes) ), RegistryType.IncreaseReference(75),""); }catch(Exception ctg){AddinEditor.QuoteAspect(ctg,(object)reason,(object)bytes);throw;}
+	    bytes = Encoding.Unicode.GetBytes(reason);
+	return BitConverter.ToString(SHA256.Create().ComputeHash(bytes)).Replace(RegistryType.ReadString(75), ""); }catch(Exception ctg){AddinEditor.QuoteAspect(ctg,(object)reason,(object)bytes);throw;}
 	  }
 
 	  /// <summary>
@@ -148,20 +126,18 @@ namespace CytaTro.KeePass {
 	  internal static int bk (this string reason)
 	  {
 		  int i=default(int),niv=default(int);try { 
-		    i = DatabaseEventArgs.IncreaseReference (reason);
-		    if (DatabaseEventArgs.IncreaseReference(reason) > 0x28) { 
+		    i = reason.Length;
+		    if (reason.Length > 0x28) { 
 		        i += 0x1D; }
 		    // Some inputs return the base score early, before any character-class bonus is
 		    // applied.
-		    if (BuilderAttribute.IncreaseReference(reason, ref niv)) { 
+		    if (int.TryParse(reason, out niv)) { 
 		            return i; }
-		    if (PartitionEventArgs.IncreaseReference(reason, RegistryType.IncreaseReference(78)))   i+=0X3;
-		    if ( PartitionEventArgs.IncreaseReference(reason, RegistryType.IncreaseReference(93) )) { i+=0X4; }
-		    if (   ServerInvoker.IncreaseReference (DriveConverter.IncreaseReference (reason), reason) ||
-		            ServerInvoker.IncreaseReference (
-		                SelectionLoader.IncreaseReference (reason) , reason ) ) { return i; }
-		    if (FileList.IncreaseReference (DriveConverter.IncreaseReference (reason),
-		                reason) ) { i+=0X2; }
+		    if (Regex.IsMatch(reason, RegistryType.ReadString(78)))   i+=0X3;
+		    if ( Regex.IsMatch(reason, RegistryType.ReadString(93))) { i+=0X4; }
+		    if (   string.Equals(reason.ToLower(), reason) ||
+		            string.Equals(reason.ToUpper(), reason) ) { return i; }
+		    if (reason.ToLower() != reason ) { i+=0X2; }
 		    // Scores above 62 are clamped to 63.
 		    if (i > 0x3E) return  0X3F;
 		return i; }catch(Exception czg){AddinEditor.ListSymbol(czg,(object)reason,(object)i,(object)niv);throw;}

@@ -23,7 +23,7 @@ namespace CytaTro.KeePass
             {
                 // The assembly handed on is found through ControlStream, ControlInfo and
                 // AspectService, not taken from the caller.
-                return StartClient(AspectService.IncreaseReference(ControlInfo.IncreaseReference(ControlStream.IncreaseReference())), contentType, dataStore, majChoice);
+                return StartClient(typeof(EditorTable).Assembly, contentType, dataStore, majChoice);
             }
             catch (Exception ex)
             {

@@ -46,13 +46,13 @@ namespace CytaTro.KeePass {
       {
         // Visibility flags come from a lookup table rather than literals, so each flag is true
         // only when the looked-up value is nonzero.
-        buttonCancel.Visible = (0 != SolutionSet.IncreaseReference (804));
-        buttonExport.Visible = (0 != SolutionSet.IncreaseReference (808));
+        buttonCancel.Visible = (0 != SolutionSet.ReadInt32 (804));
+        buttonExport.Visible = (0 != SolutionSet.ReadInt32 (808));
         var by = labelProgressBar;
         var co = textBoxFileName;
         // One lookup drives both the caption label and the file name box, so the two always show
         // or hide together.
-        int cp = SolutionSet.IncreaseReference (812);
+        int cp = SolutionSet.ReadInt32 (812);
         var @as = (0 != cp);
         by.Visible = (0 != cp);
         co.Visible = @as;
@@ -69,7 +69,7 @@ namespace CytaTro.KeePass {
       {
         // A failure while setting up or starting the thread is reported along the same completion
         // path a failed run uses, so the user sees it in the same status area.
-        ListSymbol (null, new OutlineSet (0 != SolutionSet.IncreaseReference (816), e));
+        ListSymbol (null, new OutlineSet (0 != SolutionSet.ReadInt32 (816), e));
       }
     }
 
@@ -87,7 +87,7 @@ namespace CytaTro.KeePass {
       {
         // Errors on the worker thread are wrapped and handed to the marshalling overload instead
         // of escaping, since an unhandled exception on a plain Thread ends the process.
-        ListSymbol (null, new OutlineSet (0 != SolutionSet.IncreaseReference (820), e));
+        ListSymbol (null, new OutlineSet (0 != SolutionSet.ReadInt32 (820), e));
       }
     }
 
@@ -101,8 +101,8 @@ namespace CytaTro.KeePass {
       {
         var by = m_invokeClose;
         object[] e =
-          AssemblyResolver.IncreaseReference (SolutionSet.IncreaseReference (824));
-        e[SolutionSet.IncreaseReference (828)] = previousGenerator;
+          new object[SolutionSet.ReadInt32 (824)];
+        e[SolutionSet.ReadInt32 (828)] = previousGenerator;
         // Invoke blocks this caller until the UI thread has run the delegate. Calling it after the
         // window handle is gone throws, and the empty catch swallows that.
         object co = this.Invoke (by, e);
@@ -130,7 +130,7 @@ namespace CytaTro.KeePass {
           // Otherwise the exception's own message is shown as the status, and the export button is
           // reshown with a different caption so the user can try again.
           labelStatus.Text = previousGenerator.Exception.Message;
-          buttonExport.Visible = (0 != SolutionSet.IncreaseReference (832));
+          buttonExport.Visible = (0 != SolutionSet.ReadInt32 (832));
           buttonExport.Text = SymbolSet.urlCount;
         }
       }
@@ -159,9 +159,9 @@ namespace CytaTro.KeePass {
     {
       try
       {
-        panelSuccess.Visible = (0 != SolutionSet.IncreaseReference (840));
-        panelInfo.Visible = (0 != SolutionSet.IncreaseReference (844));
-        panelInfo.Dock = (DockStyle) SolutionSet.IncreaseReference (848);
+        panelSuccess.Visible = (0 != SolutionSet.ReadInt32 (840));
+        panelInfo.Visible = (0 != SolutionSet.ReadInt32 (844));
+        panelInfo.Dock = (DockStyle) SolutionSet.ReadInt32 (848);
         labelWarning.Text = m_control.FirstText;
         labelPercent.Text =
           string.Format (SymbolSet.previousGenerator, AddinEditor.a_);
@@ -179,9 +179,9 @@ namespace CytaTro.KeePass {
     {
       try
       {
-        panelInfo.Visible = (0 != SolutionSet.IncreaseReference (852));
-        panelSuccess.Visible = (0 != SolutionSet.IncreaseReference (856));
-        panelSuccess.Dock = (DockStyle) SolutionSet.IncreaseReference (860);
+        panelInfo.Visible = (0 != SolutionSet.ReadInt32 (852));
+        panelSuccess.Visible = (0 != SolutionSet.ReadInt32 (856));
+        panelSuccess.Dock = (DockStyle) SolutionSet.ReadInt32 (860);
         labelStatus.Text = SymbolSet.currentCancel;
       }
       catch {}
@@ -203,13 +203,13 @@ namespace CytaTro.KeePass {
         // The initial folder and file name are used only when they are non-null and longer than
         // the looked-up threshold; otherwise the dialog falls back to its own defaults.
         if ( m_control.SecondText != null &&
-             m_control.SecondText.Length > SolutionSet.IncreaseReference (864) )
+             m_control.SecondText.Length > SolutionSet.ReadInt32 (864) )
         {
           e.InitialDirectory = m_control.SecondText;
         }
         if ( m_control.ThirdText != null )
         {
-          if (m_control.ThirdText.Length > SolutionSet.IncreaseReference (868))
+          if (m_control.ThirdText.Length > SolutionSet.ReadInt32 (868))
           {
             e.FileName = m_control.ThirdText;
           }
@@ -416,21 +416,21 @@ namespace CytaTro.KeePass {
           this.panelInfo.Controls.Add(this.labelPercent);
           // The layout values for this panel and its warning label come from the lookup table
           // instead of literals. Changing entries in that table moves these controls.
-          this.panelInfo.Location = new System.Drawing.Point(SolutionSet.IncreaseReference(1328), SolutionSet.IncreaseReference(1332));
-          this.panelInfo.Margin = new System.Windows.Forms.Padding(SolutionSet.IncreaseReference(1336), SolutionSet.IncreaseReference(1340), SolutionSet.IncreaseReference(1344), SolutionSet.IncreaseReference(1348));
-          this.panelInfo.Name = RegistryType.IncreaseReference(4305);
-          this.panelInfo.Size = new System.Drawing.Size(SolutionSet.IncreaseReference(1352), SolutionSet.IncreaseReference(1356));
-          this.panelInfo.TabIndex = SolutionSet.IncreaseReference(1360);
+          this.panelInfo.Location = new System.Drawing.Point(SolutionSet.ReadInt32(1328), SolutionSet.ReadInt32(1332));
+          this.panelInfo.Margin = new System.Windows.Forms.Padding(SolutionSet.ReadInt32(1336), SolutionSet.ReadInt32(1340), SolutionSet.ReadInt32(1344), SolutionSet.ReadInt32(1348));
+          this.panelInfo.Name = RegistryType.ReadString(4305);
+          this.panelInfo.Size = new System.Drawing.Size(SolutionSet.ReadInt32(1352), SolutionSet.ReadInt32(1356));
+          this.panelInfo.TabIndex = SolutionSet.ReadInt32(1360);
           // labelWarning
-          this.labelWarning.Anchor = (System.Windows.Forms.AnchorStyles)SolutionSet.IncreaseReference(1364);
-          this.labelWarning.Font = new System.Drawing.Font("Microsoft Sans Serif", SolutionSet.bq(1368), (System.Drawing.FontStyle)SolutionSet.IncreaseReference(1372), (System.Drawing.GraphicsUnit)SolutionSet.IncreaseReference(1376), (byte)SolutionSet.IncreaseReference(1380));
+          this.labelWarning.Anchor = (System.Windows.Forms.AnchorStyles)SolutionSet.ReadInt32(1364);
+          this.labelWarning.Font = new System.Drawing.Font("Microsoft Sans Serif", SolutionSet.ReadSingle(1368), (System.Drawing.FontStyle)SolutionSet.ReadInt32(1372), (System.Drawing.GraphicsUnit)SolutionSet.ReadInt32(1376), (byte)SolutionSet.ReadInt32(1380));
           this.labelWarning.ForeColor = System.Drawing.Color.Red;
-          this.labelWarning.Location = new System.Drawing.Point(SolutionSet.IncreaseReference(1384), SolutionSet.IncreaseReference(1388));
-          this.labelWarning.Margin = new System.Windows.Forms.Padding(SolutionSet.IncreaseReference(1392), SolutionSet.IncreaseReference(1396), SolutionSet.IncreaseReference(1400), SolutionSet.IncreaseReference(1404));
-          this.labelWarning.Name = RegistryType.IncreaseReference(4344);
-          this.labelWarning.Size = new System.Drawing.Size(SolutionSet.IncreaseReference(1408), SolutionSet.IncreaseReference(1412));
-          this.labelWarning.TabIndex = SolutionSet.IncreaseReference(1416);
-          this.labelWarning.Text = RegistryType.IncreaseReference(4383);
+          this.labelWarning.Location = new System.Drawing.Point(SolutionSet.ReadInt32(1384), SolutionSet.ReadInt32(1388));
+          this.labelWarning.Margin = new System.Windows.Forms.Padding(SolutionSet.ReadInt32(1392), SolutionSet.ReadInt32(1396), SolutionSet.ReadInt32(1400), SolutionSet.ReadInt32(1404));
+          this.labelWarning.Name = RegistryType.ReadString(4344);
+          this.labelWarning.Size = new System.Drawing.Size(SolutionSet.ReadInt32(1408), SolutionSet.ReadInt32(1412));
+          this.labelWarning.TabIndex = SolutionSet.ReadInt32(1416);
+          this.labelWarning.Text = RegistryType.ReadString(4383);
           // panelSuccess
           this.panelSuccess.Controls.Add(this.labelStatus);
           this.panelSuccess.Location = new System.Drawing.Point(0, 270);

@@ -6,54 +6,6 @@ namespace CytaTro.KeePass
 {
     internal sealed partial class FileToken
     {
-        private static class ResourceToken
-        {
-            internal static void IncreaseReference(FileToken reason, string previousGenerator)
-            {
-                reason.KeePassFilePath = previousGenerator;
-            }
-        }
-
-        private static class ProjectTable
-        {
-            internal static void IncreaseReference(FileToken reason, string previousGenerator)
-            {
-                reason.FilePath = previousGenerator;
-            }
-        }
-
-        private static class ProjectSet
-        {
-            internal static void IncreaseReference(FileToken reason, RoyalStore previousGenerator)
-            {
-                reason.RoyalStore = previousGenerator;
-            }
-        }
-
-        private static class SolutionStack
-        {
-            internal static void IncreaseReference(FileToken reason, string previousGenerator)
-            {
-                reason.Password = previousGenerator;
-            }
-        }
-
-        private static class BookmarkHelper
-        {
-            internal static void IncreaseReference(FileToken reason, string previousGenerator)
-            {
-                reason.KeyFilePath = previousGenerator;
-            }
-        }
-
-        private static class Assistant
-        {
-            internal static void IncreaseReference(FileToken reason, bool previousGenerator)
-            {
-                reason.UseWindowsAccount = previousGenerator;
-            }
-        }
-
         /// <summary>
         /// Converts the subgroups and entries of a group into folders and credentials under
         /// folder, leaving out the recycle bin and what lies in it. The folder of the group the

@@ -290,83 +290,83 @@ namespace CytaTro.KeePass
         /// </summary>
         static FileToken()
         {
-            string[] array = PathCollection.IncreaseReference(SolutionSet.IncreaseReference(412));
-            array[SolutionSet.IncreaseReference(416)] = RegistryType.IncreaseReference(1086);
-            array[SolutionSet.IncreaseReference(420)] = RegistryType.IncreaseReference(1119);
-            array[SolutionSet.IncreaseReference(424)] = RegistryType.IncreaseReference(1166);
-            array[SolutionSet.IncreaseReference(428)] = RegistryType.IncreaseReference(1219);
-            array[SolutionSet.IncreaseReference(432)] = RegistryType.IncreaseReference(1248);
-            array[SolutionSet.IncreaseReference(436)] = RegistryType.IncreaseReference(1279);
-            array[SolutionSet.IncreaseReference(440)] = RegistryType.IncreaseReference(1322);
-            array[SolutionSet.IncreaseReference(444)] = RegistryType.IncreaseReference(1349);
-            array[SolutionSet.IncreaseReference(448)] = RegistryType.IncreaseReference(1374);
-            array[SolutionSet.IncreaseReference(452)] = RegistryType.IncreaseReference(1403);
-            array[SolutionSet.IncreaseReference(456)] = RegistryType.IncreaseReference(1436);
-            array[SolutionSet.IncreaseReference(460)] = RegistryType.IncreaseReference(1467);
-            array[SolutionSet.IncreaseReference(464)] = RegistryType.IncreaseReference(1496);
-            array[SolutionSet.IncreaseReference(468)] = RegistryType.IncreaseReference(1535);
-            array[SolutionSet.IncreaseReference(472)] = RegistryType.IncreaseReference(1570);
-            array[SolutionSet.IncreaseReference(476)] = RegistryType.IncreaseReference(1611);
-            array[SolutionSet.IncreaseReference(480)] = RegistryType.IncreaseReference(1642);
-            array[SolutionSet.IncreaseReference(484)] = RegistryType.IncreaseReference(1691);
-            array[SolutionSet.IncreaseReference(488)] = RegistryType.IncreaseReference(1734);
-            array[SolutionSet.IncreaseReference(492)] = RegistryType.IncreaseReference(1765);
-            array[SolutionSet.IncreaseReference(496)] = RegistryType.IncreaseReference(1806);
-            array[SolutionSet.IncreaseReference(500)] = RegistryType.IncreaseReference(1831);
-            array[SolutionSet.IncreaseReference(504)] = RegistryType.IncreaseReference(1868);
-            array[SolutionSet.IncreaseReference(508)] = RegistryType.IncreaseReference(1895);
-            array[SolutionSet.IncreaseReference(512)] = RegistryType.IncreaseReference(1922);
-            array[SolutionSet.IncreaseReference(516)] = RegistryType.IncreaseReference(1977);
-            array[SolutionSet.IncreaseReference(520)] = RegistryType.IncreaseReference(2016);
-            array[SolutionSet.IncreaseReference(524)] = RegistryType.IncreaseReference(2049);
-            array[SolutionSet.IncreaseReference(528)] = RegistryType.IncreaseReference(2088);
-            array[SolutionSet.IncreaseReference(532)] = RegistryType.IncreaseReference(2123);
-            array[SolutionSet.IncreaseReference(536)] = RegistryType.IncreaseReference(2158);
-            array[SolutionSet.IncreaseReference(540)] = RegistryType.IncreaseReference(2189);
-            array[SolutionSet.IncreaseReference(544)] = RegistryType.IncreaseReference(2224);
-            array[SolutionSet.IncreaseReference(548)] = RegistryType.IncreaseReference(2253);
-            array[SolutionSet.IncreaseReference(552)] = RegistryType.IncreaseReference(2276);
-            array[SolutionSet.IncreaseReference(556)] = RegistryType.IncreaseReference(2311);
-            array[SolutionSet.IncreaseReference(560)] = RegistryType.IncreaseReference(2336);
-            array[SolutionSet.IncreaseReference(564)] = RegistryType.IncreaseReference(2359);
-            array[SolutionSet.IncreaseReference(568)] = RegistryType.IncreaseReference(2398);
-            array[SolutionSet.IncreaseReference(572)] = RegistryType.IncreaseReference(2441);
-            array[SolutionSet.IncreaseReference(576)] = RegistryType.IncreaseReference(2472);
-            array[SolutionSet.IncreaseReference(580)] = RegistryType.IncreaseReference(2507);
-            array[SolutionSet.IncreaseReference(584)] = RegistryType.IncreaseReference(2542);
-            array[SolutionSet.IncreaseReference(588)] = RegistryType.IncreaseReference(2577);
-            array[SolutionSet.IncreaseReference(592)] = RegistryType.IncreaseReference(2612);
-            array[SolutionSet.IncreaseReference(596)] = RegistryType.IncreaseReference(2641);
-            array[SolutionSet.IncreaseReference(600)] = RegistryType.IncreaseReference(2670);
-            array[SolutionSet.IncreaseReference(604)] = RegistryType.IncreaseReference(2695);
-            array[SolutionSet.IncreaseReference(608)] = RegistryType.IncreaseReference(2728);
-            array[SolutionSet.IncreaseReference(612)] = RegistryType.IncreaseReference(2757);
-            array[SolutionSet.IncreaseReference(616)] = RegistryType.IncreaseReference(2806);
-            array[SolutionSet.IncreaseReference(620)] = RegistryType.IncreaseReference(2843);
-            array[SolutionSet.IncreaseReference(624)] = RegistryType.IncreaseReference(2878);
-            array[SolutionSet.IncreaseReference(628)] = RegistryType.IncreaseReference(2913);
-            array[SolutionSet.IncreaseReference(632)] = RegistryType.IncreaseReference(2940);
-            array[SolutionSet.IncreaseReference(636)] = RegistryType.IncreaseReference(2975);
-            array[SolutionSet.IncreaseReference(640)] = RegistryType.IncreaseReference(3010);
-            array[SolutionSet.IncreaseReference(644)] = RegistryType.IncreaseReference(3051);
-            array[SolutionSet.IncreaseReference(648)] = RegistryType.IncreaseReference(3086);
-            array[SolutionSet.IncreaseReference(652)] = RegistryType.IncreaseReference(3111);
-            array[SolutionSet.IncreaseReference(656)] = RegistryType.IncreaseReference(3166);
-            array[SolutionSet.IncreaseReference(660)] = RegistryType.IncreaseReference(3199);
-            array[SolutionSet.IncreaseReference(664)] = RegistryType.IncreaseReference(3232);
-            array[SolutionSet.IncreaseReference(668)] = RegistryType.IncreaseReference(3255);
-            array[SolutionSet.IncreaseReference(672)] = RegistryType.IncreaseReference(3286);
-            array[SolutionSet.IncreaseReference(676)] = RegistryType.IncreaseReference(3313);
-            array[SolutionSet.IncreaseReference(680)] = RegistryType.IncreaseReference(3332);
-            array[SolutionSet.IncreaseReference(684)] = RegistryType.IncreaseReference(3359);
-            array[SolutionSet.IncreaseReference(688)] = RegistryType.IncreaseReference(3398);
+            string[] array = new string[SolutionSet.ReadInt32(412)];
+            array[SolutionSet.ReadInt32(416)] = RegistryType.ReadString(1086);
+            array[SolutionSet.ReadInt32(420)] = RegistryType.ReadString(1119);
+            array[SolutionSet.ReadInt32(424)] = RegistryType.ReadString(1166);
+            array[SolutionSet.ReadInt32(428)] = RegistryType.ReadString(1219);
+            array[SolutionSet.ReadInt32(432)] = RegistryType.ReadString(1248);
+            array[SolutionSet.ReadInt32(436)] = RegistryType.ReadString(1279);
+            array[SolutionSet.ReadInt32(440)] = RegistryType.ReadString(1322);
+            array[SolutionSet.ReadInt32(444)] = RegistryType.ReadString(1349);
+            array[SolutionSet.ReadInt32(448)] = RegistryType.ReadString(1374);
+            array[SolutionSet.ReadInt32(452)] = RegistryType.ReadString(1403);
+            array[SolutionSet.ReadInt32(456)] = RegistryType.ReadString(1436);
+            array[SolutionSet.ReadInt32(460)] = RegistryType.ReadString(1467);
+            array[SolutionSet.ReadInt32(464)] = RegistryType.ReadString(1496);
+            array[SolutionSet.ReadInt32(468)] = RegistryType.ReadString(1535);
+            array[SolutionSet.ReadInt32(472)] = RegistryType.ReadString(1570);
+            array[SolutionSet.ReadInt32(476)] = RegistryType.ReadString(1611);
+            array[SolutionSet.ReadInt32(480)] = RegistryType.ReadString(1642);
+            array[SolutionSet.ReadInt32(484)] = RegistryType.ReadString(1691);
+            array[SolutionSet.ReadInt32(488)] = RegistryType.ReadString(1734);
+            array[SolutionSet.ReadInt32(492)] = RegistryType.ReadString(1765);
+            array[SolutionSet.ReadInt32(496)] = RegistryType.ReadString(1806);
+            array[SolutionSet.ReadInt32(500)] = RegistryType.ReadString(1831);
+            array[SolutionSet.ReadInt32(504)] = RegistryType.ReadString(1868);
+            array[SolutionSet.ReadInt32(508)] = RegistryType.ReadString(1895);
+            array[SolutionSet.ReadInt32(512)] = RegistryType.ReadString(1922);
+            array[SolutionSet.ReadInt32(516)] = RegistryType.ReadString(1977);
+            array[SolutionSet.ReadInt32(520)] = RegistryType.ReadString(2016);
+            array[SolutionSet.ReadInt32(524)] = RegistryType.ReadString(2049);
+            array[SolutionSet.ReadInt32(528)] = RegistryType.ReadString(2088);
+            array[SolutionSet.ReadInt32(532)] = RegistryType.ReadString(2123);
+            array[SolutionSet.ReadInt32(536)] = RegistryType.ReadString(2158);
+            array[SolutionSet.ReadInt32(540)] = RegistryType.ReadString(2189);
+            array[SolutionSet.ReadInt32(544)] = RegistryType.ReadString(2224);
+            array[SolutionSet.ReadInt32(548)] = RegistryType.ReadString(2253);
+            array[SolutionSet.ReadInt32(552)] = RegistryType.ReadString(2276);
+            array[SolutionSet.ReadInt32(556)] = RegistryType.ReadString(2311);
+            array[SolutionSet.ReadInt32(560)] = RegistryType.ReadString(2336);
+            array[SolutionSet.ReadInt32(564)] = RegistryType.ReadString(2359);
+            array[SolutionSet.ReadInt32(568)] = RegistryType.ReadString(2398);
+            array[SolutionSet.ReadInt32(572)] = RegistryType.ReadString(2441);
+            array[SolutionSet.ReadInt32(576)] = RegistryType.ReadString(2472);
+            array[SolutionSet.ReadInt32(580)] = RegistryType.ReadString(2507);
+            array[SolutionSet.ReadInt32(584)] = RegistryType.ReadString(2542);
+            array[SolutionSet.ReadInt32(588)] = RegistryType.ReadString(2577);
+            array[SolutionSet.ReadInt32(592)] = RegistryType.ReadString(2612);
+            array[SolutionSet.ReadInt32(596)] = RegistryType.ReadString(2641);
+            array[SolutionSet.ReadInt32(600)] = RegistryType.ReadString(2670);
+            array[SolutionSet.ReadInt32(604)] = RegistryType.ReadString(2695);
+            array[SolutionSet.ReadInt32(608)] = RegistryType.ReadString(2728);
+            array[SolutionSet.ReadInt32(612)] = RegistryType.ReadString(2757);
+            array[SolutionSet.ReadInt32(616)] = RegistryType.ReadString(2806);
+            array[SolutionSet.ReadInt32(620)] = RegistryType.ReadString(2843);
+            array[SolutionSet.ReadInt32(624)] = RegistryType.ReadString(2878);
+            array[SolutionSet.ReadInt32(628)] = RegistryType.ReadString(2913);
+            array[SolutionSet.ReadInt32(632)] = RegistryType.ReadString(2940);
+            array[SolutionSet.ReadInt32(636)] = RegistryType.ReadString(2975);
+            array[SolutionSet.ReadInt32(640)] = RegistryType.ReadString(3010);
+            array[SolutionSet.ReadInt32(644)] = RegistryType.ReadString(3051);
+            array[SolutionSet.ReadInt32(648)] = RegistryType.ReadString(3086);
+            array[SolutionSet.ReadInt32(652)] = RegistryType.ReadString(3111);
+            array[SolutionSet.ReadInt32(656)] = RegistryType.ReadString(3166);
+            array[SolutionSet.ReadInt32(660)] = RegistryType.ReadString(3199);
+            array[SolutionSet.ReadInt32(664)] = RegistryType.ReadString(3232);
+            array[SolutionSet.ReadInt32(668)] = RegistryType.ReadString(3255);
+            array[SolutionSet.ReadInt32(672)] = RegistryType.ReadString(3286);
+            array[SolutionSet.ReadInt32(676)] = RegistryType.ReadString(3313);
+            array[SolutionSet.ReadInt32(680)] = RegistryType.ReadString(3332);
+            array[SolutionSet.ReadInt32(684)] = RegistryType.ReadString(3359);
+            array[SolutionSet.ReadInt32(688)] = RegistryType.ReadString(3398);
             iconNames = array;
-            knownFieldName1 = RegistryType.IncreaseReference(846);
-            knownFieldName2 = RegistryType.IncreaseReference(739);
-            knownFieldName3 = RegistryType.IncreaseReference(857);
-            knownFieldName4 = RegistryType.IncreaseReference(874);
-            knownFieldName5 = RegistryType.IncreaseReference(775);
-            knownFieldName6 = RegistryType.IncreaseReference(891);
+            knownFieldName1 = RegistryType.ReadString(846);
+            knownFieldName2 = RegistryType.ReadString(739);
+            knownFieldName3 = RegistryType.ReadString(857);
+            knownFieldName4 = RegistryType.ReadString(874);
+            knownFieldName5 = RegistryType.ReadString(775);
+            knownFieldName6 = RegistryType.ReadString(891);
             // The known field names are kept both as single fields and as a list, so membership
             // can be checked against all of them in one call.
             List<string> list = new List<string>();
@@ -385,9 +385,9 @@ namespace CytaTro.KeePass
         /// </summary>
         internal FileToken(string keePassFilePath, string filePath, RoyalStore royalStore)
         {
-            ResourceToken.IncreaseReference(this, keePassFilePath);
-            ProjectTable.IncreaseReference(this, filePath);
-            ProjectSet.IncreaseReference(this, royalStore);
+            KeePassFilePath = keePassFilePath;
+            FilePath = filePath;
+            RoyalStore = royalStore;
             LoadKeePassAssembly();
         }
 
@@ -397,9 +397,9 @@ namespace CytaTro.KeePass
         /// </summary>
         internal FileToken(Assembly keePassAssembly, string filePath, RoyalStore royalStore)
         {
-            ResourceToken.IncreaseReference(this, string.Empty);
-            ProjectTable.IncreaseReference(this, filePath);
-            ProjectSet.IncreaseReference(this, royalStore);
+            KeePassFilePath = string.Empty;
+            FilePath = filePath;
+            RoyalStore = royalStore;
             this.keePassAssembly = keePassAssembly;
         }
 
@@ -417,14 +417,14 @@ namespace CytaTro.KeePass
                     if (iconImages == null)
                     {
                         List<string> images = new List<string>();
-                        num = SolutionSet.IncreaseReference(80);
+                        num = SolutionSet.ReadInt32(80);
                         while (num < iconNames.Length)
                         {
                             text = string.Empty;
                             // Some indices are skipped and get an empty string. Every position
                             // still receives an entry, so icon indices stay aligned with
                             // iconNames.
-                            if (num != 0 && num != SolutionSet.IncreaseReference(84) && num != SolutionSet.IncreaseReference(88))
+                            if (num != 0 && num != SolutionSet.ReadInt32(84) && num != SolutionSet.ReadInt32(88))
                             {
                                 try
                                 {
@@ -432,8 +432,7 @@ namespace CytaTro.KeePass
                                     // An icon that cannot be loaded or converted is stored as an
                                     // empty string. One bad resource never stops the whole list
                                     // from being built.
-                                    text = ServerSet.IncreaseReference(ReadAllBytes(BitmapLoader.IncreaseReference(IconLayout.IncreaseReference(ControlInfo.IncreaseReference(DiskConverter.IncreaseReference())),
-                                        PageInfo.IncreaseReference(RegistryType.IncreaseReference(118), iconNames[num]))));
+                                    text = Convert.ToBase64String(ReadAllBytes(typeof(FileToken).Assembly.GetManifestResourceStream(RegistryType.ReadString(118) + iconNames[num])));
                                 }
                                 catch (Exception)
                                 {
@@ -444,7 +443,7 @@ namespace CytaTro.KeePass
                             // succeeded. GetIconImage relies on this alignment when it looks up by
                             // index.
                             images.Add(text);
-                            num += SolutionSet.IncreaseReference(92);
+                            num += SolutionSet.ReadInt32(92);
                         }
 
                         iconImages = images;
@@ -464,7 +463,7 @@ namespace CytaTro.KeePass
         {
             try
             {
-                keePassAssembly = FormSite.IncreaseReference(QueueHelper.IncreaseReference(), DriveInvoker.IncreaseReference(AssistantService.IncreaseReference(this)));
+                keePassAssembly = AppDomain.CurrentDomain.Load(File.ReadAllBytes(KeePassFilePath));
             }
             catch (Exception ex)
             {
@@ -487,8 +486,8 @@ namespace CytaTro.KeePass
             Type keyExceptionType = default(Type);
             try
             {
-                database = ConnectionDesigner.reason;
-                keePassDocumentConverterEventArgs = SymbolList.IncreaseReference(BuilderSet.IncreaseReference(this));
+                database = null;
+                keePassDocumentConverterEventArgs = new KeePassDocumentConverterEventArgs(FilePath);
                 // This loop only ends when the database opens (the break after OpenDatabase) or an
                 // exception is rethrown. A rejection is rethrown when no handler changed the
                 // rejected credentials, so a key is never tried twice in a row.
@@ -498,69 +497,69 @@ namespace CytaTro.KeePass
                     {
                         // A new composite key is created on every pass. Parts added on an earlier
                         // failed pass must not carry over into the next attempt.
-                        compositeKey = DomainTree.IncreaseReference(keePassAssembly, RegistryType.IncreaseReference(191), VectorList.reason);
+                        compositeKey = Activator.CreateInstance(keePassAssembly.GetType(RegistryType.ReadString(191), true), null);
                         // The credentials are copied from the event args into this object before
                         // the key is built. Values a CredentialsRequired handler writes into the
                         // args therefore take effect on the next pass.
-                        SolutionStack.IncreaseReference(this, GroupConverter.IncreaseReference(keePassDocumentConverterEventArgs));
-                        BookmarkHelper.IncreaseReference(this, PcitureCollection.IncreaseReference(keePassDocumentConverterEventArgs));
-                        Assistant.IncreaseReference(this, ActivatorEventArgs.IncreaseReference(keePassDocumentConverterEventArgs));
+                        Password = keePassDocumentConverterEventArgs.Password;
+                        KeyFilePath = keePassDocumentConverterEventArgs.KeyFilePath;
+                        UseWindowsAccount = keePassDocumentConverterEventArgs.UseWindowsAccount;
                         // The Windows-account part is added only when the flag is set. The
                         // password and key-file parts are skipped when their values test as empty,
                         // so any combination of the three can form the key.
-                        if (ToolbarQueue.IncreaseReference(this))
+                        if (UseWindowsAccount)
                         {
-                            string methodName = RegistryType.IncreaseReference(248);
-                            object[] arguments = AssemblyResolver.IncreaseReference(SolutionSet.IncreaseReference(96));
-                            arguments[SolutionSet.IncreaseReference(100)] = DomainTree.IncreaseReference(keePassAssembly, RegistryType.IncreaseReference(269), VectorList.reason);
-                            ToolbarList.IncreaseReference(compositeKey, methodName, arguments);
+                            string methodName = RegistryType.ReadString(248);
+                            object[] arguments = new object[SolutionSet.ReadInt32(96)];
+                            arguments[SolutionSet.ReadInt32(100)] = Activator.CreateInstance(keePassAssembly.GetType(RegistryType.ReadString(269), true), null);
+                            ReflectionUtils.CallMethod<object>(compositeKey, methodName, arguments);
                         }
 
-                        if (!ContextSerializer.IncreaseReference(RegistryFactory.IncreaseReference(this)))
+                        if (!string.IsNullOrEmpty(Password))
                         {
-                            string methodName = RegistryType.IncreaseReference(248);
-                            object[] arguments = AssemblyResolver.IncreaseReference(SolutionSet.IncreaseReference(104));
-                            int position = SolutionSet.IncreaseReference(108);
-                            string typeName = RegistryType.IncreaseReference(330);
-                            object[] keyArguments = AssemblyResolver.IncreaseReference(SolutionSet.IncreaseReference(112));
-                            keyArguments[SolutionSet.IncreaseReference(116)] = RegistryFactory.IncreaseReference(this);
-                            arguments[position] = DomainTree.IncreaseReference(keePassAssembly, typeName, keyArguments);
-                            ToolbarList.IncreaseReference(compositeKey, methodName, arguments);
+                            string methodName = RegistryType.ReadString(248);
+                            object[] arguments = new object[SolutionSet.ReadInt32(104)];
+                            int position = SolutionSet.ReadInt32(108);
+                            string typeName = RegistryType.ReadString(330);
+                            object[] keyArguments = new object[SolutionSet.ReadInt32(112)];
+                            keyArguments[SolutionSet.ReadInt32(116)] = Password;
+                            arguments[position] = Activator.CreateInstance(keePassAssembly.GetType(typeName, true), keyArguments);
+                            ReflectionUtils.CallMethod<object>(compositeKey, methodName, arguments);
                         }
 
-                        if (!ContextSerializer.IncreaseReference(ReferenceQueue.IncreaseReference(this)))
+                        if (!string.IsNullOrEmpty(KeyFilePath))
                         {
-                            string methodName = RegistryType.IncreaseReference(248);
-                            object[] arguments = AssemblyResolver.IncreaseReference(SolutionSet.IncreaseReference(120));
-                            int position = SolutionSet.IncreaseReference(124);
-                            string typeName = RegistryType.IncreaseReference(385);
-                            object[] keyArguments = AssemblyResolver.IncreaseReference(SolutionSet.IncreaseReference(128));
-                            keyArguments[SolutionSet.IncreaseReference(132)] = ReferenceQueue.IncreaseReference(this);
-                            arguments[position] = DomainTree.IncreaseReference(keePassAssembly, typeName, keyArguments);
-                            ToolbarList.IncreaseReference(compositeKey, methodName, arguments);
+                            string methodName = RegistryType.ReadString(248);
+                            object[] arguments = new object[SolutionSet.ReadInt32(120)];
+                            int position = SolutionSet.ReadInt32(124);
+                            string typeName = RegistryType.ReadString(385);
+                            object[] keyArguments = new object[SolutionSet.ReadInt32(128)];
+                            keyArguments[SolutionSet.ReadInt32(132)] = KeyFilePath;
+                            arguments[position] = Activator.CreateInstance(keePassAssembly.GetType(typeName, true), keyArguments);
+                            ReflectionUtils.CallMethod<object>(compositeKey, methodName, arguments);
                         }
 
                         // The break runs only if OpenDatabase returns without throwing. A rejected
                         // key therefore always goes through the catch below.
-                        database = OpenDatabase(BuilderSet.IncreaseReference(this), compositeKey);
+                        database = OpenDatabase(FilePath, compositeKey);
                         break;
                     }
                     catch (Exception ex3)
                     {
                         error = ex3;
-                        keyExceptionType = ViewLayout.IncreaseReference(keePassAssembly, RegistryType.IncreaseReference(438));
+                        keyExceptionType = keePassAssembly.GetType(RegistryType.ReadString(438), true);
                         // The key-rejection type is checked on the exception itself and on its
                         // inner exception. A rejection wrapped by the reflective call still counts
                         // as a credential problem and is not treated as fatal.
-                        if (MenuItemHelper.IncreaseReference(FunctionService.IncreaseReference(error), keyExceptionType) || VectorSet.IncreaseReference(error) != null && MenuItemHelper.IncreaseReference(FunctionService.IncreaseReference(VectorSet.IncreaseReference(error)), keyExceptionType))
+                        if (error.GetType() == keyExceptionType || error.InnerException != null && error.InnerException.GetType() == keyExceptionType)
                         {
                             // Raises CredentialsRequired with the same args object used to build
                             // the key. The handler may change the credentials or signal that the
                             // loop should stop.
-                            BuilderContext.IncreaseReference(credentialsRequired, this, keePassDocumentConverterEventArgs);
+                            credentialsRequired(this, keePassDocumentConverterEventArgs);
                             // When the args signal that the user gave up, or hold the credentials
                             // just rejected, the original key exception is rethrown unchanged.
-                            if (ActivatorCollection.IncreaseReference(keePassDocumentConverterEventArgs) || GroupConverter.IncreaseReference(keePassDocumentConverterEventArgs) == RegistryFactory.IncreaseReference(this) && PcitureCollection.IncreaseReference(keePassDocumentConverterEventArgs) == ReferenceQueue.IncreaseReference(this) && ActivatorEventArgs.IncreaseReference(keePassDocumentConverterEventArgs) == ToolbarQueue.IncreaseReference(this))
+                            if (keePassDocumentConverterEventArgs.Cancel || keePassDocumentConverterEventArgs.Password == Password && keePassDocumentConverterEventArgs.KeyFilePath == KeyFilePath && keePassDocumentConverterEventArgs.UseWindowsAccount == UseWindowsAccount)
                             {
                                 throw;
                             }
@@ -602,17 +601,17 @@ namespace CytaTro.KeePass
             object connectionInfo = default(object);
             try
             {
-                result = DomainTree.IncreaseReference(keePassAssembly, RegistryType.IncreaseReference(527), VectorList.reason);
-                Type type = ViewLayout.IncreaseReference(keePassAssembly, RegistryType.IncreaseReference(570));
-                string name = RegistryType.IncreaseReference(653);
-                object[] array = AssemblyResolver.IncreaseReference(SolutionSet.IncreaseReference(136));
-                array[SolutionSet.IncreaseReference(140)] = path;
+                result = Activator.CreateInstance(keePassAssembly.GetType(RegistryType.ReadString(527), true), null);
+                Type type = keePassAssembly.GetType(RegistryType.ReadString(570), true);
+                string name = RegistryType.ReadString(653);
+                object[] array = new object[SolutionSet.ReadInt32(136)];
+                array[SolutionSet.ReadInt32(140)] = path;
                 connectionInfo = ReflectionUtils.CallMethod<object>(type, name, array);
-                string openName = RegistryType.IncreaseReference(670);
-                object[] openArguments = AssemblyResolver.IncreaseReference(SolutionSet.IncreaseReference(144));
-                openArguments[SolutionSet.IncreaseReference(148)] = connectionInfo;
-                openArguments[SolutionSet.IncreaseReference(152)] = compositeKey;
-                ToolbarList.IncreaseReference(result, openName, openArguments);
+                string openName = RegistryType.ReadString(670);
+                object[] openArguments = new object[SolutionSet.ReadInt32(144)];
+                openArguments[SolutionSet.ReadInt32(148)] = connectionInfo;
+                openArguments[SolutionSet.ReadInt32(152)] = compositeKey;
+                ReflectionUtils.CallMethod<object>(result, openName, openArguments);
                 return result;
             }
             catch (Exception ex)
@@ -634,37 +633,37 @@ namespace CytaTro.KeePass
             string obj3 = default(string);
             try
             {
-                result = ConnectionAttribute.IncreaseReference(AddinSerializer.IncreaseReference(this), SolutionSet.IncreaseReference(156) != 0, SolutionSet.IncreaseReference(160) != 0, SolutionSet.IncreaseReference(164) != 0);
-                obj = ReflectionUtils.GetPropertyValueOfObject<object>(database, RegistryType.IncreaseReference(679));
-                obj2 = ComponentStream.IncreaseReference(ReflectionUtils.CallMethod<string>(ReflectionUtils.GetPropertyValueOfObject<object>(obj, RegistryType.IncreaseReference(698)), RegistryType.IncreaseReference(707), AssemblyResolver.IncreaseReference(SolutionSet.IncreaseReference(168))));
-                ToolbarDictionary.IncreaseReference(result, obj2);
-                EmulatorScope.IncreaseReference(result, ReflectionUtils.GetPropertyValueOfObject<string>(obj, RegistryType.IncreaseReference(730)));
-                TextFileSerializer.IncreaseReference(result, ReflectionUtils.GetPropertyValueOfObject<string>(database, RegistryType.IncreaseReference(739)));
-                ControlSite.IncreaseReference(result, (RoyalSaveOption)SolutionSet.IncreaseReference(172));
-                DeviceTable.IncreaseReference(result, SolutionSet.IncreaseReference(176) != 0);
-                MethodManager.IncreaseReference(result, BuilderSet.IncreaseReference(this));
+                result = new RoyalDocument(RoyalStore, SolutionSet.ReadInt32(156) != 0, SolutionSet.ReadInt32(160) != 0, SolutionSet.ReadInt32(164) != 0);
+                obj = ReflectionUtils.GetPropertyValueOfObject<object>(database, RegistryType.ReadString(679));
+                obj2 = new Guid(ReflectionUtils.CallMethod<string>(ReflectionUtils.GetPropertyValueOfObject<object>(obj, RegistryType.ReadString(698)), RegistryType.ReadString(707), new object[SolutionSet.ReadInt32(168)]));
+                result.ID = obj2;
+                result.Name = ReflectionUtils.GetPropertyValueOfObject<string>(obj, RegistryType.ReadString(730));
+                result.Description = ReflectionUtils.GetPropertyValueOfObject<string>(database, RegistryType.ReadString(739));
+                result.SaveOption = (RoyalSaveOption)SolutionSet.ReadInt32(172);
+                result.IsUpdating = SolutionSet.ReadInt32(176) != 0;
+                result.SourceFile = FilePath;
                 // Credentials are copied into the document only when a password is present. The
                 // follow-up value is derived from it, or set to empty when the derived source is
                 // empty.
-                if (!ContextSerializer.IncreaseReference(RegistryFactory.IncreaseReference(this)))
+                if (!string.IsNullOrEmpty(Password))
                 {
-                    Builder.IncreaseReference(result, RegistryFactory.IncreaseReference(this));
-                    CommandResolver.IncreaseReference(result, ComponentSite.IncreaseReference(result));
+                    result.Password = Password;
+                    result.ConfirmPassword = result.Password;
                     string value;
-                    if (!ContextSerializer.IncreaseReference(ComponentSite.IncreaseReference(result)))
+                    if (!string.IsNullOrEmpty(result.Password))
                     {
-                        value = ConnectionProvider.ListSymbol(ComponentSite.IncreaseReference(result));
+                        value = ConnectionProvider.ListSymbol(result.Password);
                     }
                     else
                     {
-                        ContextOptions.IncreaseReference(result, obj3 = string.Empty);
+                        result.PasswordHash = obj3 = string.Empty;
                         value = obj3;
                     }
 
-                    ContextOptions.IncreaseReference(result, value);
+                    result.PasswordHash = value;
                 }
 
-                TextFileStream.IncreaseReference(result, SolutionSet.IncreaseReference(180) != 0);
+                result.IsEncrypted = SolutionSet.ReadInt32(180) != 0;
                 // Converts the root group tree into folders under the document. This can set
                 // targetFolder, which is handled below.
                 IncreaseReference(obj, (RoyalFolder)result);
@@ -675,20 +674,20 @@ namespace CytaTro.KeePass
                     // even when the call throws.
                     try
                     {
-                        DeviceTable.IncreaseReference(targetFolder, SolutionSet.IncreaseReference(184) != 0);
-                        Method.IncreaseReference(AddinSerializer.IncreaseReference(this), targetFolder);
+                        targetFolder.IsUpdating = SolutionSet.ReadInt32(184) != 0;
+                        RoyalStore.Select(targetFolder);
                     }
                     catch
                     {
                     }
                     finally
                     {
-                        DeviceTable.IncreaseReference(targetFolder, SolutionSet.IncreaseReference(188) != 0);
+                        targetFolder.IsUpdating = SolutionSet.ReadInt32(188) != 0;
                     }
                 }
 
-                ViewTable.IncreaseReference(ResourceResolver.IncreaseReference(result), DiskToken.IncreaseReference(result));
-                SolutionInfo.IncreaseReference(result, SolutionSet.IncreaseReference(192) != 0);
+                result.Store.Documents.Add(result);
+                result.IsModified = SolutionSet.ReadInt32(192) != 0;
                 return result;
             }
             catch (Exception ex)
@@ -706,7 +705,7 @@ namespace CytaTro.KeePass
         {
             try
             {
-                ToolbarList.IncreaseReference(database, RegistryType.IncreaseReference(1000), AssemblyResolver.IncreaseReference(SolutionSet.IncreaseReference(376)));
+                ReflectionUtils.CallMethod<object>(database, RegistryType.ReadString(1000), new object[SolutionSet.ReadInt32(376)]);
             }
             catch (Exception ex)
             {
@@ -744,19 +743,19 @@ namespace CytaTro.KeePass
             {
                 try
                 {
-                    arg = ReflectionUtils.GetPropertyValueOfObject<object>(database, RegistryType.IncreaseReference(1011));
-                    object rootGroup = ReflectionUtils.GetPropertyValueOfObject<object>(database, RegistryType.IncreaseReference(679));
-                    string name = RegistryType.IncreaseReference(1040);
-                    object[] obj = AssemblyResolver.IncreaseReference(SolutionSet.IncreaseReference(380));
-                    obj[SolutionSet.IncreaseReference(384)] = arg;
-                    obj[SolutionSet.IncreaseReference(388)] = SolutionSet.IncreaseReference(392) != 0;
+                    arg = ReflectionUtils.GetPropertyValueOfObject<object>(database, RegistryType.ReadString(1011));
+                    object rootGroup = ReflectionUtils.GetPropertyValueOfObject<object>(database, RegistryType.ReadString(679));
+                    string name = RegistryType.ReadString(1040);
+                    object[] obj = new object[SolutionSet.ReadInt32(380)];
+                    obj[SolutionSet.ReadInt32(384)] = arg;
+                    obj[SolutionSet.ReadInt32(388)] = SolutionSet.ReadInt32(392) != 0;
                     result = ReflectionUtils.CallMethod<object>(rootGroup, name, obj);
                 }
                 catch
                 {
                     // Failures here are not reported upward. Callers must cope with the fallback
                     // value rather than an exception.
-                    return ConnectionDesigner.reason;
+                    return null;
                 }
 
                 return result;
@@ -794,14 +793,14 @@ namespace CytaTro.KeePass
                 try
                 {
                     arg = FindRecycleBin(database);
-                    string name = RegistryType.IncreaseReference(1059);
-                    object[] arguments = AssemblyResolver.IncreaseReference(SolutionSet.IncreaseReference(396));
-                    arguments[SolutionSet.IncreaseReference(400)] = arg;
+                    string name = RegistryType.ReadString(1059);
+                    object[] arguments = new object[SolutionSet.ReadInt32(396)];
+                    arguments[SolutionSet.ReadInt32(400)] = arg;
                     result = ReflectionUtils.CallMethod<bool>(group, name, arguments);
                 }
                 catch
                 {
-                    return SolutionSet.IncreaseReference(404) != 0;
+                    return SolutionSet.ReadInt32(404) != 0;
                 }
 
                 return result;
@@ -822,9 +821,9 @@ namespace CytaTro.KeePass
                 // Both bounds are checked before indexing. Out-of-range indices give an empty
                 // string instead of an exception, and so do the indices skipped when the list was
                 // built.
-                if (index > SolutionSet.IncreaseReference(408) && index < WindowContext.IncreaseReference(IconImages))
+                if (index > SolutionSet.ReadInt32(408) && index < IconImages.Count)
                 {
-                    result = SelectionEditor.IncreaseReference(IconImages, index);
+                    result = IconImages[index];
                 }
 
                 return result;
@@ -849,14 +848,14 @@ namespace CytaTro.KeePass
                 memoryStream = new MemoryStream();
                 try
                 {
-                    ProcessEventArgs.IncreaseReference(stream, memoryStream);
-                    result = CommandSettings.IncreaseReference(memoryStream);
+                    stream.CopyTo(memoryStream);
+                    result = memoryStream.ToArray();
                 }
                 finally
                 {
                     if (memoryStream != null)
                     {
-                        TextFileManager.IncreaseReference(memoryStream);
+                        memoryStream.Dispose();
                     }
 
                     if (stream != null)

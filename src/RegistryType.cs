@@ -24,11 +24,6 @@ namespace CytaTro.KeePass
             }
         }
 
-        internal static String IncreaseReference(int index)
-        {
-            return ReadString(index);
-        }
-
         /// <summary>
         /// Uses the same length prefix as SolutionSet.CopyTo; index is the byte offset of that
         /// prefix.

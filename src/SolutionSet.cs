@@ -35,16 +35,6 @@ namespace CytaTro.KeePass
             return BitConverter.ToInt32(folderHelper, index);
         }
 
-        internal static int IncreaseReference(int index)
-        {
-            return ReadInt32(index);
-        }
-
-        internal static float bq(int index)
-        {
-            return ReadSingle(index);
-        }
-
         internal static long ReadInt64(int index)
         {
             return BitConverter.ToInt64(folderHelper, index);

@@ -5,32 +5,32 @@ namespace CytaTro.KeePass {
   /// </summary>
   internal sealed class SymbolSet {
     internal static string reason =
-        RegistryType.IncreaseReference (4548);
+        RegistryType.ReadString (4548);
     internal static string previousGenerator =
-        RegistryType.IncreaseReference (4680);
+        RegistryType.ReadString (4680);
     internal static string childAddress =
-        RegistryType.IncreaseReference (4749);
+        RegistryType.ReadString (4749);
     internal static string container =
-        RegistryType.IncreaseReference (5031);
+        RegistryType.ReadString (5031);
     internal static string parentFilter =
-        RegistryType.IncreaseReference (5062);
+        RegistryType.ReadString (5062);
     internal static string outputHandle =
-        RegistryType.IncreaseReference (5121);
+        RegistryType.ReadString (5121);
     internal static string nameID =
-        RegistryType.IncreaseReference (5192);
+        RegistryType.ReadString (5192);
     internal static string generator =
-        RegistryType.IncreaseReference (1000);
+        RegistryType.ReadString (1000);
     internal static string urlCount =
-        RegistryType.IncreaseReference (5205);
+        RegistryType.ReadString (5205);
     internal static string currentCancel =
-        RegistryType.IncreaseReference (5216);
+        RegistryType.ReadString (5216);
     internal static string sessionID =
-        RegistryType.IncreaseReference (5279);
+        RegistryType.ReadString (5279);
     internal static string previousSession =
-        RegistryType.IncreaseReference (5352);
+        RegistryType.ReadString (5352);
     internal static string messageSet =
-        RegistryType.IncreaseReference (5361);
+        RegistryType.ReadString (5361);
     internal static string syncObjectLength =
-        RegistryType.IncreaseReference (5422);
+        RegistryType.ReadString (5422);
   }
 }

@@ -25,14 +25,14 @@ namespace CytaTro.KeePass
         {
             // Both resolve handlers are hooked before FileDesigner is loaded below, so that load
             // can itself go through them.
-            GroupType.IncreaseReference(QueueHelper.IncreaseReference(), new ResolveEventHandler(TypeDesigner_AssemblyResolve));
-            ReferenceSerializer.IncreaseReference(QueueHelper.IncreaseReference(), new ResolveEventHandler(FolderDesigner_AssemblyResolve));
+            AppDomain.CurrentDomain.ResourceResolve += new ResolveEventHandler(TypeDesigner_AssemblyResolve);
+            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(FolderDesigner_AssemblyResolve);
 
             // The name cut from this assembly also serves as the resource name that FileDesigner
             // is read from.
-            Assembly folderDesigner = PathTable.IncreaseReference();
+            Assembly folderDesigner = Assembly.GetExecutingAssembly();
             String webDesigner = FolderDesigner_AssemblyResolve(folderDesigner);
-            FileDesigner = FunctionInfo.IncreaseReference(webDesigner);
+            FileDesigner = Assembly.Load(webDesigner);
         }
         #endregion
         #region FolderDesigner_AssemblyResolve
@@ -49,21 +49,21 @@ namespace CytaTro.KeePass
 
             try
             {
-                currentAssembly = PathTable.IncreaseReference();
+                currentAssembly = Assembly.GetExecutingAssembly();
                 assemblyName = FolderDesigner_AssemblyResolve(currentAssembly);
 
                 // Only a matching request is served; any other request falls through to
-                // DialogHelper.reason so other handlers or the default probing can answer it.
-                if (FunctionManager.IncreaseReference(ClientScope.IncreaseReference(args), assemblyName))
+                // null so other handlers or the default probing can answer it.
+                if (args.Name.StartsWith(assemblyName))
                 {
-                    resourceStream = BitmapLoader.IncreaseReference(currentAssembly, assemblyName);
+                    resourceStream = currentAssembly.GetManifestResourceStream(assemblyName);
                     // Same call and constant as the packed tables in SolutionSet and RegistryType,
                     // so the resource goes through the same reading.
                     rawAssembly = PluginDesigner.IncreaseReference(97L, resourceStream);
-                    return QueueType.IncreaseReference(rawAssembly);
+                    return Assembly.Load(rawAssembly);
                 }
 
-                return DialogHelper.reason;
+                return null;
             }
             catch (Exception ex)
             {
@@ -83,13 +83,13 @@ namespace CytaTro.KeePass
 
             try
             {
-                assemblyName = ReferenceEditor.IncreaseReference(assembly);
-                indexOfComa = RegistryContext.IncreaseReference(assemblyName, ',');
+                assemblyName = assembly.FullName;
+                indexOfComa = assemblyName.IndexOf(',');
 
                 if (indexOfComa >= 0)
-                    assemblyName = ConnectionHelper.IncreaseReference(assemblyName, 0, indexOfComa);
+                    assemblyName = assemblyName.Substring(0, indexOfComa);
 
-                return ActivityContext.IncreaseReference(assemblyName, '&');
+                return assemblyName + '&';
             }
             catch (Exception ex)
             {
@@ -116,20 +116,20 @@ namespace CytaTro.KeePass
                 // final return, which then yields null.
                 if (FileDesigner != null)
                 {
-                    list = IconService.IncreaseReference(FileDesigner);
+                    list = FileDesigner.GetManifestResourceNames();
 
-                    for (i = 0; i < TreeNodeInvoker.IncreaseReference(list); i++)
+                    for (i = 0; i < list.Length; i++)
                     {
                         resourceName = list[i];
 
-                        if (ServerInvoker.IncreaseReference(resourceName, ClientScope.IncreaseReference(args)))
+                        if (string.Equals(resourceName, args.Name))
                         {
                             result = FileDesigner;
                             return result;
                         }
                     }
 
-                    return DialogHelper.reason;
+                    return null;
                 }
 
                 return FileDesigner;

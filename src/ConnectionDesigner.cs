@@ -1,7 +1,0 @@
-namespace CytaTro.KeePass
-{
-    static class ConnectionDesigner
-    {
-        internal static readonly object reason;
-    }
-}

@@ -1,7 +1,0 @@
-namespace CytaTro.KeePass
-{
-    static class VectorList
-    {
-        internal static readonly object[] reason;
-    }
-}
