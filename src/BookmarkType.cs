@@ -8,14 +8,14 @@ namespace CytaTro.KeePass
     /// </summary>
     sealed class BookmarkType : EventArgs
     {
-        internal Dictionary<String, String> internetForecastResults;
+        internal Dictionary<String, String> results;
         internal Exception exceptionOnProcess;
 
         #region Constructors
 
-        internal BookmarkType(Dictionary<String, String> internetForecastResults, Exception exceptionOnProcess)
+        internal BookmarkType(Dictionary<String, String> results, Exception exceptionOnProcess)
         {
-            this.internetForecastResults = internetForecastResults;
+            this.results = results;
             this.exceptionOnProcess = exceptionOnProcess;
         }
         #endregion
@@ -25,7 +25,7 @@ namespace CytaTro.KeePass
         /// This returns the caller's dictionary itself, so changes made through it are seen by
         /// anyone else holding it.
         /// </summary>
-        public Dictionary<String, String> Results { get { return internetForecastResults; } }
+        public Dictionary<String, String> Results { get { return results; } }
         public Exception Exception { get { return exceptionOnProcess; } }
         #endregion
     }

@@ -10,7 +10,7 @@ namespace CytaTro.KeePass
     sealed class OptionsQueue : EventArgs
     {
         #region Variables
-        internal HttpWebRequest query;
+        internal HttpWebRequest request;
         internal Exception exceptionOnProcess;
         #endregion
 
@@ -19,15 +19,15 @@ namespace CytaTro.KeePass
         /// <summary>
         /// Both values are stored as given; either may be null.
         /// </summary>
-        internal OptionsQueue(HttpWebRequest query, Exception exceptionOnProcess)
+        internal OptionsQueue(HttpWebRequest request, Exception exceptionOnProcess)
         {
-            this.query = query;
+            this.request = request;
             this.exceptionOnProcess = exceptionOnProcess;
         }
         #endregion
 
         #region Properties
-        public HttpWebRequest Request { get { return query; } }
+        public HttpWebRequest Request { get { return request; } }
         public Exception Exception { get { return exceptionOnProcess; } }
         #endregion
     }
