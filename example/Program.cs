@@ -27,7 +27,7 @@ namespace Example
                         FileToken token = new FileToken(args[1], args[2], new RoyalStore());
                         token.CredentialsRequired += SupplyPassword(args[3]);
                         ActivatorService control = new ActivatorService();
-                        control.IncreaseReference = token;
+                        control.converter = token;
                         using (EmulatorEventArgs dialog = new EmulatorEventArgs())
                         {
                             dialog.m_control = control;
@@ -35,16 +35,16 @@ namespace Example
                         }
                         break;
                     case "encrypt":
-                        Console.WriteLine(ConnectionProvider.IncreaseReference(args[1], args[2]));
+                        Console.WriteLine(ConnectionProvider.Encrypt(args[1], args[2]));
                         break;
                     case "decrypt":
-                        Console.WriteLine(ConnectionProvider.ListSymbol(args[1], args[2]));
+                        Console.WriteLine(ConnectionProvider.Decrypt(args[1], args[2]));
                         break;
                     case "hash":
-                        Console.WriteLine(ConnectionProvider.ListSymbol(args[1]));
+                        Console.WriteLine(ConnectionProvider.Hash(args[1]));
                         break;
                     case "score":
-                        Console.WriteLine(ConnectionProvider.bk(args[1]));
+                        Console.WriteLine(ConnectionProvider.ScorePassword(args[1]));
                         break;
                     default:
                         Console.Error.WriteLine("usage: Example.exe import|dialog <KeePass.exe> <database> <password>");

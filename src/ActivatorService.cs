@@ -18,10 +18,10 @@ namespace CytaTro.KeePass
         /// </summary>
         internal static bool lockInitialization;
         internal static bool lockSynch;
-        public String FirstText;
-        public String SecondText;
-        public String ThirdText;
-        internal FileToken IncreaseReference;
+        public String WarningText;
+        public String InitialDirectory;
+        public String FileName;
+        internal FileToken converter;
         #endregion
 
         #region Properties

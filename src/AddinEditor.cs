@@ -5,7 +5,7 @@ using RoyalDocumentLibrary;
 namespace CytaTro.KeePass
 {
     /// <summary>
-    /// The exception hooks that every method calls before it rethrows, and the export work whose
+    /// The exception hook that every method calls before it rethrows, and the export work whose
     /// state the export window shows.
     /// </summary>
     static class AddinEditor
@@ -14,64 +14,29 @@ namespace CytaTro.KeePass
         /// <summary>
         /// Number of entries in the last converted document.
         /// </summary>
-        internal static int a_;
+        internal static int entryCount;
         /// <summary>
         /// Text of the export window's file name box.
         /// </summary>
-        internal static string b_;
+        internal static string fileNameText;
         /// <summary>
         /// Name of the last converted document.
         /// </summary>
-        internal static string c_;
+        internal static string documentName;
         private static RoyalDocument document;
         #endregion
 
-        #region Exception hooks
-        internal static void IncreaseReference(Exception reason, object previousGenerator)
-        {
-            Write(reason, previousGenerator);
-        }
-
-        internal static void QuoteAspect(Exception reason, object previousGenerator, object childAddress)
-        {
-            Write(reason, previousGenerator, childAddress);
-        }
-
-        internal static void ListSymbol(Exception reason, object previousGenerator, object childAddress, object container)
-        {
-            Write(reason, previousGenerator, childAddress, container);
-        }
-
-        internal static void Reduce(Exception reason, object previousGenerator, object childAddress, object container, object parentFilter)
-        {
-            Write(reason, previousGenerator, childAddress, container, parentFilter);
-        }
-
-        internal static void FormatDirectory(Exception reason, object previousGenerator, object childAddress, object container, object parentFilter, object outputHandle)
-        {
-            Write(reason, previousGenerator, childAddress, container, parentFilter, outputHandle);
-        }
-
-        internal static void InsertPage(Exception reason, object previousGenerator, object childAddress, object container, object parentFilter, object outputHandle, object nameID)
-        {
-            Write(reason, previousGenerator, childAddress, container, parentFilter, outputHandle, nameID);
-        }
-
-        internal static void ExitToolbox(Exception reason, params object[] previousGenerator)
-        {
-            Write(reason, previousGenerator);
-        }
-
+        #region Exception hook
         /// <summary>
         /// Writes the exception and the caller's values to Trace. It never throws, so the caller's
         /// own rethrow always follows.
         /// </summary>
-        private static void Write(Exception reason, params object[] previousGenerator)
+        internal static void ReportException(Exception exception, params object[] values)
         {
             try
             {
-                Trace.WriteLine(reason);
-                Trace.WriteLine(string.Join(" | ", previousGenerator));
+                Trace.WriteLine(exception);
+                Trace.WriteLine(string.Join(" | ", values));
             }
             catch
             {
@@ -83,33 +48,33 @@ namespace CytaTro.KeePass
         /// <summary>
         /// Converts the database and keeps the document for a later save.
         /// </summary>
-        internal static void IncreaseReference(FileToken reason)
+        internal static void ConvertDatabase(FileToken converter)
         {
             try
             {
-                document = reason.ConvertToDocument();
-                a_ = CountEntries(document);
-                c_ = document.Name;
+                document = converter.ConvertToDocument();
+                entryCount = CountEntries(document);
+                documentName = document.Name;
             }
             catch (Exception ex)
             {
-                IncreaseReference(ex, reason);
+                ReportException(ex, converter);
                 throw;
             }
         }
 
         /// <summary>
-        /// Saves the last converted document to fileName through the token's store.
+        /// Saves the last converted document to fileName through the converter's store.
         /// </summary>
-        internal static void IncreaseReference(FileToken reason, string previousGenerator)
+        internal static void SaveDocument(FileToken converter, string fileName)
         {
             try
             {
-                reason.RoyalStore.Save(document, previousGenerator);
+                converter.RoyalStore.Save(document, fileName);
             }
             catch (Exception ex)
             {
-                QuoteAspect(ex, reason, previousGenerator);
+                ReportException(ex, converter, fileName);
                 throw;
             }
         }

@@ -4,7 +4,7 @@ using RoyalDocumentLibrary;
 namespace CytaTro.KeePass
 {
     /// <summary>
-    /// Overloads that build a FileToken for a store and attach the update handler before the
+    /// Overloads that build a FileToken for a store and attach the credentials handler before the
     /// document is produced.
     /// </summary>
     static class EditorTable
@@ -13,21 +13,20 @@ namespace CytaTro.KeePass
         /// <summary>
         /// Permet une création systématique et rapide du document.
         /// </summary>
-        /// <param name="contentType">Represents the Type of document to create.</param>
-        /// <param name="dataStore">Represents the source of the document content.</param>
-        /// <param name="majChoice">Represents the Method that will be called when the document source is updated.</param>
-        /// <returns>Represents a document of contentType pointing to dataStore.</returns>
-        internal static RoyalDocument StartClient(String contentType, RoyalStore dataStore, EventHandler<KeePassDocumentConverterEventArgs> majChoice)
+        /// <param name="dataSource">Represents the database file the document content is read from.</param>
+        /// <param name="dataStore">Represents the store the document is added to.</param>
+        /// <param name="credentialsRequired">Represents the Method that will be called when the database key is rejected.</param>
+        /// <returns>Represents a document of dataStore built from dataSource.</returns>
+        internal static RoyalDocument StartClient(String dataSource, RoyalStore dataStore, EventHandler<KeePassDocumentConverterEventArgs> credentialsRequired)
         {
             try
             {
-                // The assembly handed on is found through ControlStream, ControlInfo and
-                // AspectService, not taken from the caller.
-                return StartClient(typeof(EditorTable).Assembly, contentType, dataStore, majChoice);
+                // The assembly handed on is this library's own, not taken from the caller.
+                return StartClient(typeof(EditorTable).Assembly, dataSource, dataStore, credentialsRequired);
             }
             catch (Exception ex)
             {
-                AddinEditor.ListSymbol(ex, contentType, dataStore, majChoice);
+                AddinEditor.ReportException(ex, dataSource, dataStore, credentialsRequired);
                 throw;
             }
         }
@@ -35,18 +34,18 @@ namespace CytaTro.KeePass
         /// <summary>
         /// Permet une création systématique et rapide du document.
         /// </summary>
-        internal static RoyalDocument StartClient(String contentType, String dataSource, RoyalStore dataStore, 
-                                                  EventHandler<KeePassDocumentConverterEventArgs> majChoice)
+        internal static RoyalDocument StartClient(String keePassFilePath, String dataSource, RoyalStore dataStore, 
+                                                  EventHandler<KeePassDocumentConverterEventArgs> credentialsRequired)
         {
             try
             {
-                // contentType and dataSource go to the FileToken; dataStore is passed both to the
+                // keePassFilePath and dataSource go to the FileToken; dataStore is passed both to the
                 // token and on to the final overload.
-                return StartClient(new FileToken(contentType, dataSource, dataStore), dataStore, majChoice);
+                return StartClient(new FileToken(keePassFilePath, dataSource, dataStore), dataStore, credentialsRequired);
             }
             catch (Exception ex)
             {
-                AddinEditor.Reduce(ex, contentType, dataSource, dataStore, majChoice);
+                AddinEditor.ReportException(ex, keePassFilePath, dataSource, dataStore, credentialsRequired);
                 throw;
             }
         }
@@ -54,39 +53,39 @@ namespace CytaTro.KeePass
         /// <summary>
         /// Permet une création systématique et rapide du document.
         /// </summary>
-        internal static RoyalDocument StartClient(System.Reflection.Assembly sender, String dataSource, RoyalStore dataStore, 
-                                                  EventHandler<KeePassDocumentConverterEventArgs> majChoice)
+        internal static RoyalDocument StartClient(System.Reflection.Assembly keePassAssembly, String dataSource, RoyalStore dataStore, 
+                                                  EventHandler<KeePassDocumentConverterEventArgs> credentialsRequired)
         {
             try
             {
                 // Same as the string overload, but the token is built from an assembly instead of
-                // a content type.
-                return StartClient(new FileToken(sender, dataSource, dataStore), dataStore, majChoice);
+                // a file path.
+                return StartClient(new FileToken(keePassAssembly, dataSource, dataStore), dataStore, credentialsRequired);
             }
             catch (Exception ex)
             {
-                AddinEditor.Reduce(ex, sender, dataSource, dataStore, majChoice);
+                AddinEditor.ReportException(ex, keePassAssembly, dataSource, dataStore, credentialsRequired);
                 throw;
             }
         } 
         #endregion
 
         /// <summary>
-        /// previousGenerator is not used in building the document; it only reaches the error
+        /// dataStore is not used in building the document; it only reaches the error
         /// report.
         /// </summary>
-        internal static RoyalDocument StartClient(FileToken dataTable, RoyalStore previousGenerator, EventHandler<KeePassDocumentConverterEventArgs> childAddress)
+        internal static RoyalDocument StartClient(FileToken converter, RoyalStore dataStore, EventHandler<KeePassDocumentConverterEventArgs> credentialsRequired)
         {
             try
             {
                 // The handler is attached before ConvertToDocument() runs, so updates raised while
                 // the document is being built already reach it.
-                dataTable.CredentialsRequired += childAddress;
-                return dataTable.ConvertToDocument();
+                converter.CredentialsRequired += credentialsRequired;
+                return converter.ConvertToDocument();
             }
             catch (Exception ex)
             {
-                AddinEditor.ListSymbol(ex, dataTable, previousGenerator, childAddress);
+                AddinEditor.ReportException(ex, converter, dataStore, credentialsRequired);
                 throw;
             }
         }

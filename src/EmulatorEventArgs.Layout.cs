@@ -7,7 +7,7 @@ namespace CytaTro.KeePass {
     /// Resets the layout before the info panel is filled: the ready panel's box, label and
     /// buttons are shown, and the info panel sits right under the ready panel.
     /// </summary>
-    private void FormatDirectory ()
+    private void ResetLayout ()
     {
       try
       {
@@ -24,7 +24,7 @@ namespace CytaTro.KeePass {
     /// <summary>
     /// FormClosing handler. Like the close button, it aborts a still-running worker.
     /// </summary>
-    private void ListSymbol (object reason, FormClosingEventArgs previousGenerator)
+    private void EmulatorEventArgs_FormClosing (object sender, FormClosingEventArgs e)
     {
       try
       {

@@ -31,16 +31,16 @@ namespace CytaTro.KeePass {
     /// </summary>
     public EmulatorEventArgs ()
     {
-      Reduce ();
-      m_invokeClose = new OutlineList (FormatDirectory);
+      InitializeComponent ();
+      m_invokeClose = new OutlineList (ShowOutcome);
     }
 
     /// <summary>
     /// Click handler for the export button. It reshapes the ready panel, switches to the progress
     /// view, and then starts the work thread so the UI thread stays responsive.
     /// </summary>
-    private void ListSymbol (
-        object reason, EventArgs previousGenerator)
+    private void buttonExport_Click (
+        object sender, EventArgs e)
     {
       try
       {
@@ -48,46 +48,41 @@ namespace CytaTro.KeePass {
         // only when the looked-up value is nonzero.
         buttonCancel.Visible = (0 != SolutionSet.ReadInt32 (804));
         buttonExport.Visible = (0 != SolutionSet.ReadInt32 (808));
-        var by = labelProgressBar;
-        var co = textBoxFileName;
         // One lookup drives both the caption label and the file name box, so the two always show
         // or hide together.
-        int cp = SolutionSet.ReadInt32 (812);
-        var @as = (0 != cp);
-        by.Visible = (0 != cp);
-        co.Visible = @as;
+        int visible = SolutionSet.ReadInt32 (812);
+        labelProgressBar.Visible = (0 != visible);
+        textBoxFileName.Visible = (0 != visible);
         // The caption is changed before the thread starts, so the button text is already right
         // while the work runs.
-        buttonCopy.Text = SymbolSet.nameID;
-        QuoteAspect ();
-        // The method-group overload with no parameters binds to the parameterless ListSymbol,
-        // which is the thread body; the other overloads take two arguments.
-        m_threadWork = new System.Threading.Thread (ListSymbol);
+        buttonCopy.Text = SymbolSet.workingCloseText;
+        ShowProgress ();
+        m_threadWork = new System.Threading.Thread (DoWork);
         m_threadWork.Start ();
       }
-      catch (Exception e)
+      catch (Exception ex)
       {
         // A failure while setting up or starting the thread is reported along the same completion
         // path a failed run uses, so the user sees it in the same status area.
-        ListSymbol (null, new OutlineSet (0 != SolutionSet.ReadInt32 (816), e));
+        ReportOutcome (null, new OutlineSet (0 != SolutionSet.ReadInt32 (816), ex));
       }
     }
 
     /// <summary>
     /// Thread body; it runs off the UI thread, so it must not touch controls directly.
     /// </summary>
-    private void ListSymbol ()
+    private void DoWork ()
     {
       try
       {
-        AddinEditor.IncreaseReference (m_control.IncreaseReference);
-        ListSymbol (null, new OutlineSet (true, null));
+        AddinEditor.ConvertDatabase (m_control.converter);
+        ReportOutcome (null, new OutlineSet (true, null));
       }
-      catch (Exception e)
+      catch (Exception ex)
       {
-        // Errors on the worker thread are wrapped and handed to the marshalling overload instead
+        // Errors on the worker thread are wrapped and handed to the marshalling method instead
         // of escaping, since an unhandled exception on a plain Thread ends the process.
-        ListSymbol (null, new OutlineSet (0 != SolutionSet.ReadInt32 (820), e));
+        ReportOutcome (null, new OutlineSet (0 != SolutionSet.ReadInt32 (820), ex));
       }
     }
 
@@ -95,17 +90,16 @@ namespace CytaTro.KeePass {
     /// Marshals a completion result onto the UI thread through Invoke on the close delegate, with
     /// the result placed into an argument array built at run time.
     /// </summary>
-    private void ListSymbol (object reason, OutlineSet previousGenerator)
+    private void ReportOutcome (object sender, OutlineSet outcome)
     {
       try
       {
-        var by = m_invokeClose;
-        object[] e =
+        object[] arguments =
           new object[SolutionSet.ReadInt32 (824)];
-        e[SolutionSet.ReadInt32 (828)] = previousGenerator;
+        arguments[SolutionSet.ReadInt32 (828)] = outcome;
         // Invoke blocks this caller until the UI thread has run the delegate. Calling it after the
         // window handle is gone throws, and the empty catch swallows that.
-        object co = this.Invoke (by, e);
+        this.Invoke (m_invokeClose, arguments);
       }
       catch {}
     }
@@ -114,24 +108,24 @@ namespace CytaTro.KeePass {
     /// Applies a finished run's outcome to the status area. The branch is chosen by the flag
     /// carried in the result object.
     /// </summary>
-    private void FormatDirectory (object reason, OutlineSet previousGenerator)
+    private void ShowOutcome (object sender, OutlineSet outcome)
     {
       try
       {
-        if (previousGenerator.Forecast)
+        if (outcome.Succeeded)
         {
           // On the flagged branch, the close button caption and the status text are switched to
           // their completion strings.
-          buttonCopy.Text = SymbolSet.generator;
-          labelStatus.Text = SymbolSet.sessionID;
+          buttonCopy.Text = SymbolSet.doneCloseText;
+          labelStatus.Text = SymbolSet.doneStatusText;
         }
         else
         {
           // Otherwise the exception's own message is shown as the status, and the export button is
           // reshown with a different caption so the user can try again.
-          labelStatus.Text = previousGenerator.Exception.Message;
+          labelStatus.Text = outcome.Exception.Message;
           buttonExport.Visible = (0 != SolutionSet.ReadInt32 (832));
-          buttonExport.Text = SymbolSet.urlCount;
+          buttonExport.Text = SymbolSet.retryExportText;
         }
       }
       catch {}
@@ -141,12 +135,12 @@ namespace CytaTro.KeePass {
     /// Load handler. It resets the layout, then fills the info panel; this order matters because
     /// the second step docks the panel that the first one positions.
     /// </summary>
-    private void FormatDirectory (object reason, EventArgs previousGenerator)
+    private void EmulatorEventArgs_Load (object sender, EventArgs e)
     {
       try
       {
-        FormatDirectory ();
-        ExitToolbox ();
+        ResetLayout ();
+        ShowInfo ();
       }
       catch {}
     }
@@ -155,18 +149,18 @@ namespace CytaTro.KeePass {
     /// Shows the info panel in place of the success panel and fills in the counts. The labels are
     /// filled through format strings, so each format string must take exactly one argument.
     /// </summary>
-    private void ExitToolbox ()
+    private void ShowInfo ()
     {
       try
       {
         panelSuccess.Visible = (0 != SolutionSet.ReadInt32 (840));
         panelInfo.Visible = (0 != SolutionSet.ReadInt32 (844));
         panelInfo.Dock = (DockStyle) SolutionSet.ReadInt32 (848);
-        labelWarning.Text = m_control.FirstText;
+        labelWarning.Text = m_control.WarningText;
         labelPercent.Text =
-          string.Format (SymbolSet.previousGenerator, AddinEditor.a_);
+          string.Format (SymbolSet.percentFormat, AddinEditor.entryCount);
         labelSuccess.Text =
-          string.Format (SymbolSet.childAddress, AddinEditor.a_);
+          string.Format (SymbolSet.entriesFormat, AddinEditor.entryCount);
       }
       catch {}
     }
@@ -175,14 +169,14 @@ namespace CytaTro.KeePass {
     /// Switches the window to its in-progress state. The two panels are toggled as a pair, so only
     /// one of them is meant to show at a time.
     /// </summary>
-    private void QuoteAspect ()
+    private void ShowProgress ()
     {
       try
       {
         panelInfo.Visible = (0 != SolutionSet.ReadInt32 (852));
         panelSuccess.Visible = (0 != SolutionSet.ReadInt32 (856));
         panelSuccess.Dock = (DockStyle) SolutionSet.ReadInt32 (860);
-        labelStatus.Text = SymbolSet.currentCancel;
+        labelStatus.Text = SymbolSet.workingStatusText;
       }
       catch {}
     }
@@ -191,55 +185,54 @@ namespace CytaTro.KeePass {
     /// Cancel-button handler. It asks for a target file, hands that path to the save routine, and
     /// closes only after the save returns without throwing.
     /// </summary>
-    private void ExitToolbox (object reason, EventArgs previousGenerator)
+    private void buttonCancel_Click (object sender, EventArgs e)
     {
-      SaveFileDialog e = null;
+      SaveFileDialog dialog = null;
       try
       {
-        e = new SaveFileDialog ();
-        e.Title = SymbolSet.container;
-        e.DefaultExt = SymbolSet.previousSession;
-        e.Filter = SymbolSet.messageSet;
+        dialog = new SaveFileDialog ();
+        dialog.Title = SymbolSet.saveDialogTitle;
+        dialog.DefaultExt = SymbolSet.saveDialogDefaultExt;
+        dialog.Filter = SymbolSet.saveDialogFilter;
         // The initial folder and file name are used only when they are non-null and longer than
         // the looked-up threshold; otherwise the dialog falls back to its own defaults.
-        if ( m_control.SecondText != null &&
-             m_control.SecondText.Length > SolutionSet.ReadInt32 (864) )
+        if ( m_control.InitialDirectory != null &&
+             m_control.InitialDirectory.Length > SolutionSet.ReadInt32 (864) )
         {
-          e.InitialDirectory = m_control.SecondText;
+          dialog.InitialDirectory = m_control.InitialDirectory;
         }
-        if ( m_control.ThirdText != null )
+        if ( m_control.FileName != null )
         {
-          if (m_control.ThirdText.Length > SolutionSet.ReadInt32 (868))
+          if (m_control.FileName.Length > SolutionSet.ReadInt32 (868))
           {
-            e.FileName = m_control.ThirdText;
+            dialog.FileName = m_control.FileName;
           }
         }
         // Dismissing the dialog leaves the window open and the state unchanged.
-        if (DialogResult.Cancel == e.ShowDialog () )
+        if (DialogResult.Cancel == dialog.ShowDialog () )
         {
           return;
         }
-        AddinEditor.IncreaseReference (
-            m_control.IncreaseReference, e.FileName);
+        AddinEditor.SaveDocument (
+            m_control.converter, dialog.FileName);
         Close ();
       }
-      catch (Exception i)
+      catch (Exception ex)
       {
         // A failed save is reported in a message box and the window stays open, so the user can
         // pick another path.
-        DialogResult g =
-           MessageBox.Show (
-              string.Format (
-                 SymbolSet.outputHandle, i.Message),
-              string.Format (
-                 SymbolSet.parentFilter, AddinEditor.c_),
-              MessageBoxButtons.OK, MessageBoxIcon.Error);
+        MessageBox.Show (
+           string.Format (
+              SymbolSet.saveErrorFormat, ex.Message),
+           string.Format (
+              SymbolSet.saveErrorCaptionFormat, AddinEditor.documentName),
+           MessageBoxButtons.OK, MessageBoxIcon.Error);
       }
       finally
       {
-        if (e != null)
+        if (dialog != null)
         {
-          e.Dispose ();
+          dialog.Dispose ();
         }
       }
     }
@@ -248,7 +241,7 @@ namespace CytaTro.KeePass {
     /// Close-button handler, which is also the form's CancelButton, so Escape reaches it too. A
     /// still-running worker is aborted before the window closes.
     /// </summary>
-    private void QuoteAspect (object reason, EventArgs previousGenerator)
+    private void buttonCopy_Click (object sender, EventArgs e)
     {
       try
       {
@@ -270,21 +263,21 @@ namespace CytaTro.KeePass {
     /// Every edit in the file name box is written straight through to shared state; there is no
     /// separate commit step.
     /// </summary>
-    private void Reduce (object reason, EventArgs previousGenerator)
+    private void textBoxFileName_TextChanged (object sender, EventArgs e)
     {
-      AddinEditor.b_ = textBoxFileName.Text;
+      AddinEditor.fileNameText = textBoxFileName.Text;
     }
 
     /// <summary>
     /// Clean up any resources being used.
     /// </summary>
-    protected void IncreaseReference(bool reason)
+    protected override void Dispose(bool disposing)
     {
-      if (reason && (this.components != null))
+      if (disposing && (this.components != null))
       {
         this.components.Dispose();
       }
-      base.Dispose(reason);
+      base.Dispose(disposing);
     }
 
     #region Component Designer generated code
@@ -292,7 +285,7 @@ namespace CytaTro.KeePass {
     /// Required method for Designer support - do not modify 
     /// the contents of this method with the code editor.
     /// </summary>
-    private void Reduce()
+    private void InitializeComponent()
     {
           this.buttonExport = new System.Windows.Forms.Button();
           this.buttonCopy = new System.Windows.Forms.Button();
@@ -322,7 +315,7 @@ namespace CytaTro.KeePass {
           this.buttonExport.TabIndex = 1;
           this.buttonExport.Text = "Export...";
           this.buttonExport.UseVisualStyleBackColor = true;
-          this.buttonExport.Click += new System.EventHandler(this.ListSymbol);
+          this.buttonExport.Click += new System.EventHandler(this.buttonExport_Click);
           // buttonCopy
           this.buttonCopy.Anchor = System.Windows.Forms.AnchorStyles.Right;
           // DialogResult.Cancel on this button means that, in a modal display, clicking it also
@@ -335,7 +328,7 @@ namespace CytaTro.KeePass {
           this.buttonCopy.TabIndex = 3;
           this.buttonCopy.Text = "OK";
           this.buttonCopy.UseVisualStyleBackColor = true;
-          this.buttonCopy.Click += new System.EventHandler(this.QuoteAspect);
+          this.buttonCopy.Click += new System.EventHandler(this.buttonCopy_Click);
           // buttonCancel
           this.buttonCancel.Anchor = System.Windows.Forms.AnchorStyles.Left;
           this.buttonCancel.Location = new System.Drawing.Point(10, 68);
@@ -345,7 +338,7 @@ namespace CytaTro.KeePass {
           this.buttonCancel.TabIndex = 2;
           this.buttonCancel.Text = "Cancel...";
           this.buttonCancel.UseVisualStyleBackColor = true;
-          this.buttonCancel.Click += new System.EventHandler(this.ExitToolbox);
+          this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
           // panelReady
           this.panelReady.Controls.Add(this.textBoxFileName);
           this.panelReady.Controls.Add(this.labelProgressBar);
@@ -365,7 +358,7 @@ namespace CytaTro.KeePass {
           this.textBoxFileName.Name = "textBoxFileName";
           this.textBoxFileName.Size = new System.Drawing.Size(153, 17);
           this.textBoxFileName.TabIndex = 0;
-          this.textBoxFileName.TextChanged += new System.EventHandler(this.Reduce);
+          this.textBoxFileName.TextChanged += new System.EventHandler(this.textBoxFileName_TextChanged);
           // labelProgressBar
           this.labelProgressBar.Location = new System.Drawing.Point(4, 4);
           this.labelProgressBar.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
@@ -469,10 +462,8 @@ namespace CytaTro.KeePass {
           this.ShowInTaskbar = false;
           this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
           this.Text = "WorkerRunningDialog";
-          // Load and FormClosing are wired to overloads chosen by delegate signature; renaming a
-          // parameter type would rebind them.
-          this.Load += new System.EventHandler(this.FormatDirectory);
-          this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ListSymbol);
+          this.Load += new System.EventHandler(this.EmulatorEventArgs_Load);
+          this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.EmulatorEventArgs_FormClosing);
           this.panelReady.ResumeLayout(false);
           this.panelReady.PerformLayout();
           this.panelLoading.ResumeLayout(false);

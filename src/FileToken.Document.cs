@@ -11,7 +11,7 @@ namespace CytaTro.KeePass
         /// folder, leaving out the recycle bin and what lies in it. The folder of the group the
         /// database last had selected becomes targetFolder.
         /// </summary>
-        private void IncreaseReference(object group, RoyalFolder folder)
+        private void ConvertGroup(object group, RoyalFolder folder)
         {
             RoyalFolder child = default(RoyalFolder);
             RoyalCredential credential = default(RoyalCredential);
@@ -35,7 +35,7 @@ namespace CytaTro.KeePass
                         targetFolder = child;
                     }
 
-                    IncreaseReference(subgroup, child);
+                    ConvertGroup(subgroup, child);
                 }
 
                 foreach (object entry in ReflectionUtils.GetPropertyValueOfObject<IEnumerable>(group, "Entries"))
@@ -63,7 +63,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.FormatDirectory(ex, this, group, folder, child, credential);
+                AddinEditor.ReportException(ex, this, group, folder, child, credential);
                 throw;
             }
         }

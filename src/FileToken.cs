@@ -63,7 +63,7 @@ namespace CytaTro.KeePass
                 {
                     // Every accessor hands the exception and its state to AddinEditor, then
                     // rethrows it with the original stack intact.
-                    AddinEditor.IncreaseReference(ex, this);
+                    AddinEditor.ReportException(ex, this);
                     throw;
                 }
             }
@@ -77,7 +77,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.QuoteAspect(ex, this, value);
+                    AddinEditor.ReportException(ex, this, value);
                     throw;
                 }
             }
@@ -93,7 +93,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.IncreaseReference(ex, this);
+                    AddinEditor.ReportException(ex, this);
                     throw;
                 }
             }
@@ -106,7 +106,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.QuoteAspect(ex, this, value);
+                    AddinEditor.ReportException(ex, this, value);
                     throw;
                 }
             }
@@ -122,7 +122,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.IncreaseReference(ex, this);
+                    AddinEditor.ReportException(ex, this);
                     throw;
                 }
             }
@@ -135,7 +135,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.QuoteAspect(ex, this, value);
+                    AddinEditor.ReportException(ex, this, value);
                     throw;
                 }
             }
@@ -151,7 +151,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.IncreaseReference(ex, this);
+                    AddinEditor.ReportException(ex, this);
                     throw;
                 }
             }
@@ -164,7 +164,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.QuoteAspect(ex, this, value);
+                    AddinEditor.ReportException(ex, this, value);
                     throw;
                 }
             }
@@ -180,7 +180,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.IncreaseReference(ex, this);
+                    AddinEditor.ReportException(ex, this);
                     throw;
                 }
             }
@@ -193,7 +193,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.QuoteAspect(ex, this, value);
+                    AddinEditor.ReportException(ex, this, value);
                     throw;
                 }
             }
@@ -209,7 +209,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.IncreaseReference(ex, this);
+                    AddinEditor.ReportException(ex, this);
                     throw;
                 }
             }
@@ -222,7 +222,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.QuoteAspect(ex, this, value);
+                    AddinEditor.ReportException(ex, this, value);
                     throw;
                 }
             }
@@ -254,7 +254,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.FormatDirectory(ex, this, value, eventHandler, eventHandler2, value2);
+                    AddinEditor.ReportException(ex, this, value, eventHandler, eventHandler2, value2);
                     throw;
                 }
             }
@@ -278,7 +278,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.FormatDirectory(ex, this, value, eventHandler, eventHandler2, value2);
+                    AddinEditor.ReportException(ex, this, value, eventHandler, eventHandler2, value2);
                     throw;
                 }
             }
@@ -290,77 +290,76 @@ namespace CytaTro.KeePass
         /// </summary>
         static FileToken()
         {
-            string[] array = new string[SolutionSet.ReadInt32(412)];
-            array[SolutionSet.ReadInt32(416)] = RegistryType.ReadString(1086);
-            array[SolutionSet.ReadInt32(420)] = RegistryType.ReadString(1119);
-            array[SolutionSet.ReadInt32(424)] = RegistryType.ReadString(1166);
-            array[SolutionSet.ReadInt32(428)] = RegistryType.ReadString(1219);
-            array[SolutionSet.ReadInt32(432)] = RegistryType.ReadString(1248);
-            array[SolutionSet.ReadInt32(436)] = RegistryType.ReadString(1279);
-            array[SolutionSet.ReadInt32(440)] = RegistryType.ReadString(1322);
-            array[SolutionSet.ReadInt32(444)] = RegistryType.ReadString(1349);
-            array[SolutionSet.ReadInt32(448)] = RegistryType.ReadString(1374);
-            array[SolutionSet.ReadInt32(452)] = RegistryType.ReadString(1403);
-            array[SolutionSet.ReadInt32(456)] = RegistryType.ReadString(1436);
-            array[SolutionSet.ReadInt32(460)] = RegistryType.ReadString(1467);
-            array[SolutionSet.ReadInt32(464)] = RegistryType.ReadString(1496);
-            array[SolutionSet.ReadInt32(468)] = RegistryType.ReadString(1535);
-            array[SolutionSet.ReadInt32(472)] = RegistryType.ReadString(1570);
-            array[SolutionSet.ReadInt32(476)] = RegistryType.ReadString(1611);
-            array[SolutionSet.ReadInt32(480)] = RegistryType.ReadString(1642);
-            array[SolutionSet.ReadInt32(484)] = RegistryType.ReadString(1691);
-            array[SolutionSet.ReadInt32(488)] = RegistryType.ReadString(1734);
-            array[SolutionSet.ReadInt32(492)] = RegistryType.ReadString(1765);
-            array[SolutionSet.ReadInt32(496)] = RegistryType.ReadString(1806);
-            array[SolutionSet.ReadInt32(500)] = RegistryType.ReadString(1831);
-            array[SolutionSet.ReadInt32(504)] = RegistryType.ReadString(1868);
-            array[SolutionSet.ReadInt32(508)] = RegistryType.ReadString(1895);
-            array[SolutionSet.ReadInt32(512)] = RegistryType.ReadString(1922);
-            array[SolutionSet.ReadInt32(516)] = RegistryType.ReadString(1977);
-            array[SolutionSet.ReadInt32(520)] = RegistryType.ReadString(2016);
-            array[SolutionSet.ReadInt32(524)] = RegistryType.ReadString(2049);
-            array[SolutionSet.ReadInt32(528)] = RegistryType.ReadString(2088);
-            array[SolutionSet.ReadInt32(532)] = RegistryType.ReadString(2123);
-            array[SolutionSet.ReadInt32(536)] = RegistryType.ReadString(2158);
-            array[SolutionSet.ReadInt32(540)] = RegistryType.ReadString(2189);
-            array[SolutionSet.ReadInt32(544)] = RegistryType.ReadString(2224);
-            array[SolutionSet.ReadInt32(548)] = RegistryType.ReadString(2253);
-            array[SolutionSet.ReadInt32(552)] = RegistryType.ReadString(2276);
-            array[SolutionSet.ReadInt32(556)] = RegistryType.ReadString(2311);
-            array[SolutionSet.ReadInt32(560)] = RegistryType.ReadString(2336);
-            array[SolutionSet.ReadInt32(564)] = RegistryType.ReadString(2359);
-            array[SolutionSet.ReadInt32(568)] = RegistryType.ReadString(2398);
-            array[SolutionSet.ReadInt32(572)] = RegistryType.ReadString(2441);
-            array[SolutionSet.ReadInt32(576)] = RegistryType.ReadString(2472);
-            array[SolutionSet.ReadInt32(580)] = RegistryType.ReadString(2507);
-            array[SolutionSet.ReadInt32(584)] = RegistryType.ReadString(2542);
-            array[SolutionSet.ReadInt32(588)] = RegistryType.ReadString(2577);
-            array[SolutionSet.ReadInt32(592)] = RegistryType.ReadString(2612);
-            array[SolutionSet.ReadInt32(596)] = RegistryType.ReadString(2641);
-            array[SolutionSet.ReadInt32(600)] = RegistryType.ReadString(2670);
-            array[SolutionSet.ReadInt32(604)] = RegistryType.ReadString(2695);
-            array[SolutionSet.ReadInt32(608)] = RegistryType.ReadString(2728);
-            array[SolutionSet.ReadInt32(612)] = RegistryType.ReadString(2757);
-            array[SolutionSet.ReadInt32(616)] = RegistryType.ReadString(2806);
-            array[SolutionSet.ReadInt32(620)] = RegistryType.ReadString(2843);
-            array[SolutionSet.ReadInt32(624)] = RegistryType.ReadString(2878);
-            array[SolutionSet.ReadInt32(628)] = RegistryType.ReadString(2913);
-            array[SolutionSet.ReadInt32(632)] = RegistryType.ReadString(2940);
-            array[SolutionSet.ReadInt32(636)] = RegistryType.ReadString(2975);
-            array[SolutionSet.ReadInt32(640)] = RegistryType.ReadString(3010);
-            array[SolutionSet.ReadInt32(644)] = RegistryType.ReadString(3051);
-            array[SolutionSet.ReadInt32(648)] = RegistryType.ReadString(3086);
-            array[SolutionSet.ReadInt32(652)] = RegistryType.ReadString(3111);
-            array[SolutionSet.ReadInt32(656)] = RegistryType.ReadString(3166);
-            array[SolutionSet.ReadInt32(660)] = RegistryType.ReadString(3199);
-            array[SolutionSet.ReadInt32(664)] = RegistryType.ReadString(3232);
-            array[SolutionSet.ReadInt32(668)] = RegistryType.ReadString(3255);
-            array[SolutionSet.ReadInt32(672)] = RegistryType.ReadString(3286);
-            array[SolutionSet.ReadInt32(676)] = RegistryType.ReadString(3313);
-            array[SolutionSet.ReadInt32(680)] = RegistryType.ReadString(3332);
-            array[SolutionSet.ReadInt32(684)] = RegistryType.ReadString(3359);
-            array[SolutionSet.ReadInt32(688)] = RegistryType.ReadString(3398);
-            iconNames = array;
+            iconNames = new string[SolutionSet.ReadInt32(412)];
+            iconNames[SolutionSet.ReadInt32(416)] = RegistryType.ReadString(1086);
+            iconNames[SolutionSet.ReadInt32(420)] = RegistryType.ReadString(1119);
+            iconNames[SolutionSet.ReadInt32(424)] = RegistryType.ReadString(1166);
+            iconNames[SolutionSet.ReadInt32(428)] = RegistryType.ReadString(1219);
+            iconNames[SolutionSet.ReadInt32(432)] = RegistryType.ReadString(1248);
+            iconNames[SolutionSet.ReadInt32(436)] = RegistryType.ReadString(1279);
+            iconNames[SolutionSet.ReadInt32(440)] = RegistryType.ReadString(1322);
+            iconNames[SolutionSet.ReadInt32(444)] = RegistryType.ReadString(1349);
+            iconNames[SolutionSet.ReadInt32(448)] = RegistryType.ReadString(1374);
+            iconNames[SolutionSet.ReadInt32(452)] = RegistryType.ReadString(1403);
+            iconNames[SolutionSet.ReadInt32(456)] = RegistryType.ReadString(1436);
+            iconNames[SolutionSet.ReadInt32(460)] = RegistryType.ReadString(1467);
+            iconNames[SolutionSet.ReadInt32(464)] = RegistryType.ReadString(1496);
+            iconNames[SolutionSet.ReadInt32(468)] = RegistryType.ReadString(1535);
+            iconNames[SolutionSet.ReadInt32(472)] = RegistryType.ReadString(1570);
+            iconNames[SolutionSet.ReadInt32(476)] = RegistryType.ReadString(1611);
+            iconNames[SolutionSet.ReadInt32(480)] = RegistryType.ReadString(1642);
+            iconNames[SolutionSet.ReadInt32(484)] = RegistryType.ReadString(1691);
+            iconNames[SolutionSet.ReadInt32(488)] = RegistryType.ReadString(1734);
+            iconNames[SolutionSet.ReadInt32(492)] = RegistryType.ReadString(1765);
+            iconNames[SolutionSet.ReadInt32(496)] = RegistryType.ReadString(1806);
+            iconNames[SolutionSet.ReadInt32(500)] = RegistryType.ReadString(1831);
+            iconNames[SolutionSet.ReadInt32(504)] = RegistryType.ReadString(1868);
+            iconNames[SolutionSet.ReadInt32(508)] = RegistryType.ReadString(1895);
+            iconNames[SolutionSet.ReadInt32(512)] = RegistryType.ReadString(1922);
+            iconNames[SolutionSet.ReadInt32(516)] = RegistryType.ReadString(1977);
+            iconNames[SolutionSet.ReadInt32(520)] = RegistryType.ReadString(2016);
+            iconNames[SolutionSet.ReadInt32(524)] = RegistryType.ReadString(2049);
+            iconNames[SolutionSet.ReadInt32(528)] = RegistryType.ReadString(2088);
+            iconNames[SolutionSet.ReadInt32(532)] = RegistryType.ReadString(2123);
+            iconNames[SolutionSet.ReadInt32(536)] = RegistryType.ReadString(2158);
+            iconNames[SolutionSet.ReadInt32(540)] = RegistryType.ReadString(2189);
+            iconNames[SolutionSet.ReadInt32(544)] = RegistryType.ReadString(2224);
+            iconNames[SolutionSet.ReadInt32(548)] = RegistryType.ReadString(2253);
+            iconNames[SolutionSet.ReadInt32(552)] = RegistryType.ReadString(2276);
+            iconNames[SolutionSet.ReadInt32(556)] = RegistryType.ReadString(2311);
+            iconNames[SolutionSet.ReadInt32(560)] = RegistryType.ReadString(2336);
+            iconNames[SolutionSet.ReadInt32(564)] = RegistryType.ReadString(2359);
+            iconNames[SolutionSet.ReadInt32(568)] = RegistryType.ReadString(2398);
+            iconNames[SolutionSet.ReadInt32(572)] = RegistryType.ReadString(2441);
+            iconNames[SolutionSet.ReadInt32(576)] = RegistryType.ReadString(2472);
+            iconNames[SolutionSet.ReadInt32(580)] = RegistryType.ReadString(2507);
+            iconNames[SolutionSet.ReadInt32(584)] = RegistryType.ReadString(2542);
+            iconNames[SolutionSet.ReadInt32(588)] = RegistryType.ReadString(2577);
+            iconNames[SolutionSet.ReadInt32(592)] = RegistryType.ReadString(2612);
+            iconNames[SolutionSet.ReadInt32(596)] = RegistryType.ReadString(2641);
+            iconNames[SolutionSet.ReadInt32(600)] = RegistryType.ReadString(2670);
+            iconNames[SolutionSet.ReadInt32(604)] = RegistryType.ReadString(2695);
+            iconNames[SolutionSet.ReadInt32(608)] = RegistryType.ReadString(2728);
+            iconNames[SolutionSet.ReadInt32(612)] = RegistryType.ReadString(2757);
+            iconNames[SolutionSet.ReadInt32(616)] = RegistryType.ReadString(2806);
+            iconNames[SolutionSet.ReadInt32(620)] = RegistryType.ReadString(2843);
+            iconNames[SolutionSet.ReadInt32(624)] = RegistryType.ReadString(2878);
+            iconNames[SolutionSet.ReadInt32(628)] = RegistryType.ReadString(2913);
+            iconNames[SolutionSet.ReadInt32(632)] = RegistryType.ReadString(2940);
+            iconNames[SolutionSet.ReadInt32(636)] = RegistryType.ReadString(2975);
+            iconNames[SolutionSet.ReadInt32(640)] = RegistryType.ReadString(3010);
+            iconNames[SolutionSet.ReadInt32(644)] = RegistryType.ReadString(3051);
+            iconNames[SolutionSet.ReadInt32(648)] = RegistryType.ReadString(3086);
+            iconNames[SolutionSet.ReadInt32(652)] = RegistryType.ReadString(3111);
+            iconNames[SolutionSet.ReadInt32(656)] = RegistryType.ReadString(3166);
+            iconNames[SolutionSet.ReadInt32(660)] = RegistryType.ReadString(3199);
+            iconNames[SolutionSet.ReadInt32(664)] = RegistryType.ReadString(3232);
+            iconNames[SolutionSet.ReadInt32(668)] = RegistryType.ReadString(3255);
+            iconNames[SolutionSet.ReadInt32(672)] = RegistryType.ReadString(3286);
+            iconNames[SolutionSet.ReadInt32(676)] = RegistryType.ReadString(3313);
+            iconNames[SolutionSet.ReadInt32(680)] = RegistryType.ReadString(3332);
+            iconNames[SolutionSet.ReadInt32(684)] = RegistryType.ReadString(3359);
+            iconNames[SolutionSet.ReadInt32(688)] = RegistryType.ReadString(3398);
             knownFieldName1 = RegistryType.ReadString(846);
             knownFieldName2 = RegistryType.ReadString(739);
             knownFieldName3 = RegistryType.ReadString(857);
@@ -369,14 +368,13 @@ namespace CytaTro.KeePass
             knownFieldName6 = RegistryType.ReadString(891);
             // The known field names are kept both as single fields and as a list, so membership
             // can be checked against all of them in one call.
-            List<string> list = new List<string>();
-            list.Add(knownFieldName1);
-            list.Add(knownFieldName2);
-            list.Add(knownFieldName3);
-            list.Add(knownFieldName4);
-            list.Add(knownFieldName5);
-            list.Add(knownFieldName6);
-            knownFieldNames = list;
+            knownFieldNames = new List<string>();
+            knownFieldNames.Add(knownFieldName1);
+            knownFieldNames.Add(knownFieldName2);
+            knownFieldNames.Add(knownFieldName3);
+            knownFieldNames.Add(knownFieldName4);
+            knownFieldNames.Add(knownFieldName5);
+            knownFieldNames.Add(knownFieldName6);
         }
 
         /// <summary>
@@ -407,8 +405,8 @@ namespace CytaTro.KeePass
         {
             get
             {
-                int num = default(int);
-                string text = default(string);
+                int index = default(int);
+                string image = default(string);
                 try
                 {
                     // The icon list is built once, on first use, and shared by all instances.
@@ -417,22 +415,22 @@ namespace CytaTro.KeePass
                     if (iconImages == null)
                     {
                         List<string> images = new List<string>();
-                        num = SolutionSet.ReadInt32(80);
-                        while (num < iconNames.Length)
+                        index = SolutionSet.ReadInt32(80);
+                        while (index < iconNames.Length)
                         {
-                            text = string.Empty;
+                            image = string.Empty;
                             // Some indices are skipped and get an empty string. Every position
                             // still receives an entry, so icon indices stay aligned with
                             // iconNames.
-                            if (num != 0 && num != SolutionSet.ReadInt32(84) && num != SolutionSet.ReadInt32(88))
+                            if (index != 0 && index != SolutionSet.ReadInt32(84) && index != SolutionSet.ReadInt32(88))
                             {
                                 try
                                 {
-                                    XmlFileService.List();
+                                    XmlFileService.Initialize();
                                     // An icon that cannot be loaded or converted is stored as an
                                     // empty string. One bad resource never stops the whole list
                                     // from being built.
-                                    text = Convert.ToBase64String(ReadAllBytes(typeof(FileToken).Assembly.GetManifestResourceStream(RegistryType.ReadString(118) + iconNames[num])));
+                                    image = Convert.ToBase64String(ReadAllBytes(typeof(FileToken).Assembly.GetManifestResourceStream(RegistryType.ReadString(118) + iconNames[index])));
                                 }
                                 catch (Exception)
                                 {
@@ -442,8 +440,8 @@ namespace CytaTro.KeePass
                             // Exactly one entry is added per step, whether or not loading
                             // succeeded. GetIconImage relies on this alignment when it looks up by
                             // index.
-                            images.Add(text);
-                            num += SolutionSet.ReadInt32(92);
+                            images.Add(image);
+                            index += SolutionSet.ReadInt32(92);
                         }
 
                         iconImages = images;
@@ -453,7 +451,7 @@ namespace CytaTro.KeePass
                 }
                 catch (Exception ex)
                 {
-                    AddinEditor.QuoteAspect(ex, num, text);
+                    AddinEditor.ReportException(ex, index, image);
                     throw;
                 }
             }
@@ -467,7 +465,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.IncreaseReference(ex, this);
+                AddinEditor.ReportException(ex, this);
                 throw;
             }
         }
@@ -544,9 +542,9 @@ namespace CytaTro.KeePass
                         database = OpenDatabase(FilePath, compositeKey);
                         break;
                     }
-                    catch (Exception ex3)
+                    catch (Exception ex)
                     {
-                        error = ex3;
+                        error = ex;
                         keyExceptionType = keePassAssembly.GetType(RegistryType.ReadString(438), true);
                         // The key-rejection type is checked on the exception itself and on its
                         // inner exception. A rejection wrapped by the reflective call still counts
@@ -588,9 +586,9 @@ namespace CytaTro.KeePass
 
                 return result;
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                AddinEditor.FormatDirectory(ex2, this, keePassDocumentConverterEventArgs, compositeKey, error, keyExceptionType);
+                AddinEditor.ReportException(ex, this, keePassDocumentConverterEventArgs, compositeKey, error, keyExceptionType);
                 throw;
             }
         }
@@ -605,7 +603,7 @@ namespace CytaTro.KeePass
                 Type type = keePassAssembly.GetType(RegistryType.ReadString(570), true);
                 string name = RegistryType.ReadString(653);
                 object[] array = new object[SolutionSet.ReadInt32(136)];
-                array[SolutionSet.ReadInt32(140)] = path;
+                iconNames[SolutionSet.ReadInt32(140)] = path;
                 connectionInfo = ReflectionUtils.CallMethod<object>(type, name, array);
                 string openName = RegistryType.ReadString(670);
                 object[] openArguments = new object[SolutionSet.ReadInt32(144)];
@@ -616,7 +614,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.FormatDirectory(ex, this, path, compositeKey, result, connectionInfo);
+                AddinEditor.ReportException(ex, this, path, compositeKey, result, connectionInfo);
                 throw;
             }
         }
@@ -628,16 +626,15 @@ namespace CytaTro.KeePass
         private RoyalDocument CreateDocument()
         {
             RoyalDocument result = default(RoyalDocument);
-            object obj = default(object);
-            Guid obj2 = default(Guid);
-            string obj3 = default(string);
+            object rootGroup = default(object);
+            Guid id = default(Guid);
             try
             {
                 result = new RoyalDocument(RoyalStore, SolutionSet.ReadInt32(156) != 0, SolutionSet.ReadInt32(160) != 0, SolutionSet.ReadInt32(164) != 0);
-                obj = ReflectionUtils.GetPropertyValueOfObject<object>(database, RegistryType.ReadString(679));
-                obj2 = new Guid(ReflectionUtils.CallMethod<string>(ReflectionUtils.GetPropertyValueOfObject<object>(obj, RegistryType.ReadString(698)), RegistryType.ReadString(707), new object[SolutionSet.ReadInt32(168)]));
-                result.ID = obj2;
-                result.Name = ReflectionUtils.GetPropertyValueOfObject<string>(obj, RegistryType.ReadString(730));
+                rootGroup = ReflectionUtils.GetPropertyValueOfObject<object>(database, RegistryType.ReadString(679));
+                id = new Guid(ReflectionUtils.CallMethod<string>(ReflectionUtils.GetPropertyValueOfObject<object>(rootGroup, RegistryType.ReadString(698)), RegistryType.ReadString(707), new object[SolutionSet.ReadInt32(168)]));
+                result.ID = id;
+                result.Name = ReflectionUtils.GetPropertyValueOfObject<string>(rootGroup, RegistryType.ReadString(730));
                 result.Description = ReflectionUtils.GetPropertyValueOfObject<string>(database, RegistryType.ReadString(739));
                 result.SaveOption = (RoyalSaveOption)SolutionSet.ReadInt32(172);
                 result.IsUpdating = SolutionSet.ReadInt32(176) != 0;
@@ -652,12 +649,11 @@ namespace CytaTro.KeePass
                     string value;
                     if (!string.IsNullOrEmpty(result.Password))
                     {
-                        value = ConnectionProvider.ListSymbol(result.Password);
+                        value = ConnectionProvider.Hash(result.Password);
                     }
                     else
                     {
-                        result.PasswordHash = obj3 = string.Empty;
-                        value = obj3;
+                        value = string.Empty;
                     }
 
                     result.PasswordHash = value;
@@ -666,7 +662,7 @@ namespace CytaTro.KeePass
                 result.IsEncrypted = SolutionSet.ReadInt32(180) != 0;
                 // Converts the root group tree into folders under the document. This can set
                 // targetFolder, which is handled below.
-                IncreaseReference(obj, (RoyalFolder)result);
+                ConvertGroup(rootGroup, result);
                 if (targetFolder != null)
                 {
                     // A failure while handling the target folder is ignored so that the document
@@ -692,7 +688,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.FormatDirectory(ex, this, result, obj, obj2, obj3);
+                AddinEditor.ReportException(ex, this, result, rootGroup, id);
                 throw;
             }
         }
@@ -709,7 +705,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.IncreaseReference(ex, this);
+                AddinEditor.ReportException(ex, this);
                 throw;
             }
         }
@@ -726,7 +722,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.QuoteAspect(ex, database, group);
+                AddinEditor.ReportException(ex, database, group);
                 throw;
             }
         }
@@ -737,19 +733,19 @@ namespace CytaTro.KeePass
         /// </summary>
         private static object FindRecycleBin(object database)
         {
-            object arg = default(object);
+            object recycleBinId = default(object);
             object result = default(object);
             try
             {
                 try
                 {
-                    arg = ReflectionUtils.GetPropertyValueOfObject<object>(database, RegistryType.ReadString(1011));
+                    recycleBinId = ReflectionUtils.GetPropertyValueOfObject<object>(database, RegistryType.ReadString(1011));
                     object rootGroup = ReflectionUtils.GetPropertyValueOfObject<object>(database, RegistryType.ReadString(679));
                     string name = RegistryType.ReadString(1040);
-                    object[] obj = new object[SolutionSet.ReadInt32(380)];
-                    obj[SolutionSet.ReadInt32(384)] = arg;
-                    obj[SolutionSet.ReadInt32(388)] = SolutionSet.ReadInt32(392) != 0;
-                    result = ReflectionUtils.CallMethod<object>(rootGroup, name, obj);
+                    object[] arguments = new object[SolutionSet.ReadInt32(380)];
+                    arguments[SolutionSet.ReadInt32(384)] = recycleBinId;
+                    arguments[SolutionSet.ReadInt32(388)] = SolutionSet.ReadInt32(392) != 0;
+                    result = ReflectionUtils.CallMethod<object>(rootGroup, name, arguments);
                 }
                 catch
                 {
@@ -762,7 +758,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.ListSymbol(ex, database, arg, result);
+                AddinEditor.ReportException(ex, database, recycleBinId, result);
                 throw;
             }
         }
@@ -775,7 +771,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.QuoteAspect(ex, this, group);
+                AddinEditor.ReportException(ex, this, group);
                 throw;
             }
         }
@@ -786,16 +782,16 @@ namespace CytaTro.KeePass
         /// </summary>
         private static bool IsInRecycleBin(object database, object group)
         {
-            object arg = default(object);
+            object recycleBin = default(object);
             bool result = default(bool);
             try
             {
                 try
                 {
-                    arg = FindRecycleBin(database);
+                    recycleBin = FindRecycleBin(database);
                     string name = RegistryType.ReadString(1059);
                     object[] arguments = new object[SolutionSet.ReadInt32(396)];
-                    arguments[SolutionSet.ReadInt32(400)] = arg;
+                    arguments[SolutionSet.ReadInt32(400)] = recycleBin;
                     result = ReflectionUtils.CallMethod<bool>(group, name, arguments);
                 }
                 catch
@@ -807,7 +803,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.Reduce(ex, database, group, arg, result);
+                AddinEditor.ReportException(ex, database, group, recycleBin, result);
                 throw;
             }
         }
@@ -830,7 +826,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.QuoteAspect(ex, index, result);
+                AddinEditor.ReportException(ex, index, result);
                 throw;
             }
         }
@@ -868,7 +864,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.ListSymbol(ex, stream, memoryStream, result);
+                AddinEditor.ReportException(ex, stream, memoryStream, result);
                 throw;
             }
         }

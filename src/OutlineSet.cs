@@ -3,12 +3,12 @@ namespace CytaTro.KeePass
     using System;
 
     /// <summary>
-    /// Event data carrying a Forecast flag and the exception raised while it was computed.
+    /// Event data carrying a Succeeded flag and the exception raised while it was computed.
     /// </summary>
     sealed class OutlineSet : EventArgs
     {
         #region Variables
-        internal bool meteo;
+        internal bool succeeded;
         internal Exception exceptionOnProcess;
         #endregion
 
@@ -17,15 +17,15 @@ namespace CytaTro.KeePass
         /// <summary>
         /// Both values are stored as given, with no check on either.
         /// </summary>
-        public OutlineSet(bool meteo, Exception exceptionOnProcess)
+        public OutlineSet(bool succeeded, Exception exceptionOnProcess)
         {
-            this.meteo = meteo;
+            this.succeeded = succeeded;
             this.exceptionOnProcess = exceptionOnProcess;
         }
         #endregion
 
         #region Properties
-        public bool Forecast { get { return meteo; } }
+        public bool Succeeded { get { return succeeded; } }
         public Exception Exception { get { return exceptionOnProcess; } }
         #endregion
     }

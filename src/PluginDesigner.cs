@@ -10,7 +10,7 @@ namespace CytaTro.KeePass
     /// </summary>
     static class PluginDesigner
     {
-        internal static byte[] IncreaseReference(long reason, Stream previousGenerator)
+        internal static byte[] Unpack(long key, Stream stream)
         {
             throw new NotSupportedException("The packed resources are not part of this source and are not decoded.");
         }

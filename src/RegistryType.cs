@@ -8,11 +8,11 @@ namespace CytaTro.KeePass
     /// </summary>
     sealed class RegistryType
     {
-        internal static readonly byte[] pagerHelper;
+        internal static readonly byte[] data;
 
         static RegistryType()
         {
-            if (pagerHelper == null)
+            if (data == null)
             {
                 String keePassDataString = "Um95YWxDb21tb24uS2VlUGFzcyQ=";
                 byte[] keePassData = Convert.FromBase64String(keePassDataString);
@@ -20,7 +20,7 @@ namespace CytaTro.KeePass
 
                 System.Reflection.Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
                 System.IO.Stream keePassDataStream = executingAssembly.GetManifestResourceStream(keePassDataString);
-                pagerHelper = PluginDesigner.IncreaseReference(97L, keePassDataStream);
+                data = PluginDesigner.Unpack(97L, keePassDataStream);
             }
         }
 
@@ -31,23 +31,23 @@ namespace CytaTro.KeePass
         internal static String ReadString(int index)
         {
             int l = 0;
-            if ((pagerHelper[index] & 128) == 0)
+            if ((data[index] & 128) == 0)
             {
-                l = pagerHelper[index];
+                l = data[index];
                 index++;
             }
-            else if ((pagerHelper[index] & 64) == 0)
+            else if ((data[index] & 64) == 0)
             {
-                l = (pagerHelper[index] & ~128) << 8;
-                l |= pagerHelper[index + 1];
+                l = (data[index] & ~128) << 8;
+                l |= data[index + 1];
                 index += 2;
             }
             else
             {
-                l = (pagerHelper[index] & ~192) << 24;
-                l |= pagerHelper[index + 1] << 16;
-                l |= pagerHelper[index + 2] << 8;
-                l |= pagerHelper[index + 3];
+                l = (data[index] & ~192) << 24;
+                l |= data[index + 1] << 16;
+                l |= data[index + 2] << 8;
+                l |= data[index + 3];
                 index += 4;
             }
 
@@ -56,7 +56,7 @@ namespace CytaTro.KeePass
                 return String.Empty;
 
             // l is a byte count, so a 3-character string takes l = 6.
-            String s = System.Text.Encoding.Unicode.GetString(pagerHelper, index, l);
+            String s = System.Text.Encoding.Unicode.GetString(data, index, l);
             // Interning makes repeated reads of one entry return the same string instance.
             return String.Intern(s);
         }

@@ -7,13 +7,13 @@ namespace CytaTro.KeePass
     /// </summary>
     sealed class SolutionSet
     {
-        internal static readonly byte[] folderHelper = null;
+        internal static readonly byte[] data = null;
 
-        internal readonly int folderHelperLength;
+        internal readonly int dataLength;
 
         static SolutionSet()
         {
-            if (folderHelper == null)
+            if (data == null)
             {
                 String keePassDataString = "Um95YWxDb21tb24uS2VlUGFzcyU=";
                 byte[] keePassData = Convert.FromBase64String(keePassDataString);
@@ -22,7 +22,7 @@ namespace CytaTro.KeePass
                 System.Reflection.Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
                 System.IO.Stream keePassDataStream = executingAssembly.GetManifestResourceStream(keePassDataString);
                 // Loaded once per AppDomain; a missing resource makes every reader below fail.
-                folderHelper = PluginDesigner.IncreaseReference(97L, keePassDataStream);
+                data = PluginDesigner.Unpack(97L, keePassDataStream);
             }
         }
 
@@ -32,22 +32,22 @@ namespace CytaTro.KeePass
         /// </summary>
         internal static int ReadInt32(int index)
         {
-            return BitConverter.ToInt32(folderHelper, index);
+            return BitConverter.ToInt32(data, index);
         }
 
         internal static long ReadInt64(int index)
         {
-            return BitConverter.ToInt64(folderHelper, index);
+            return BitConverter.ToInt64(data, index);
         }
 
         internal static float ReadSingle(int index)
         {
-            return BitConverter.ToSingle(folderHelper, index);
+            return BitConverter.ToSingle(data, index);
         }
 
         internal static double ReadDouble(int index)
         {
-            return BitConverter.ToDouble(folderHelper, index);
+            return BitConverter.ToDouble(data, index);
         }
 
         /// <summary>
@@ -58,24 +58,24 @@ namespace CytaTro.KeePass
         {
             int l = 0;
 
-            if ((folderHelper[index] & 128) == 0)
+            if ((data[index] & 128) == 0)
             {
-                l = folderHelper[index];
+                l = data[index];
                 index++;
             }
-            else if ((folderHelper[index] & 64) == 0)
+            else if ((data[index] & 64) == 0)
             {
                 // For example, bytes 0x81 0x02 give (0x01 << 8) | 0x02 = 258.
-                l = (folderHelper[index] & ~128) << 8;
-                l |= folderHelper[index + 1];
+                l = (data[index] & ~128) << 8;
+                l |= data[index + 1];
                 index += 2;
             }
             else
             {
-                l = (folderHelper[index] & ~192) << 24;
-                l |= folderHelper[index + 1] << 16;
-                l |= folderHelper[index + 2] << 8;
-                l |= folderHelper[index + 3];
+                l = (data[index] & ~192) << 24;
+                l |= data[index + 1] << 16;
+                l |= data[index + 2] << 8;
+                l |= data[index + 3];
                 index += 4;
             }
 
@@ -85,7 +85,7 @@ namespace CytaTro.KeePass
 
             // The length counts bytes, not elements, and the target must hold at least that many
             // bytes.
-            Buffer.BlockCopy(folderHelper, index, serializedObjectToCopyTo, 0, l);
+            Buffer.BlockCopy(data, index, serializedObjectToCopyTo, 0, l);
         }
     }
 }

@@ -6,41 +6,41 @@ namespace CytaTro.KeePass
 
     sealed class XmlFileService
     {
-        internal static void List()
+        internal static void Initialize()
         {
             try
             {
             }
             catch (Exception ex)
             {
-                AddinEditor.ExitToolbox(ex);
+                AddinEditor.ReportException(ex);
                 throw;
             }
         }
 
         #region Initialization
-        static readonly Assembly FileDesigner;
+        static readonly Assembly ResourceAssembly;
 
         static XmlFileService()
         {
-            // Both resolve handlers are hooked before FileDesigner is loaded below, so that load
+            // Both resolve handlers are hooked before ResourceAssembly is loaded below, so that load
             // can itself go through them.
-            AppDomain.CurrentDomain.ResourceResolve += new ResolveEventHandler(TypeDesigner_AssemblyResolve);
-            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(FolderDesigner_AssemblyResolve);
+            AppDomain.CurrentDomain.ResourceResolve += new ResolveEventHandler(CurrentDomain_ResourceResolve);
+            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
 
-            // The name cut from this assembly also serves as the resource name that FileDesigner
+            // The name cut from this assembly also serves as the resource name that ResourceAssembly
             // is read from.
-            Assembly folderDesigner = Assembly.GetExecutingAssembly();
-            String webDesigner = FolderDesigner_AssemblyResolve(folderDesigner);
-            FileDesigner = Assembly.Load(webDesigner);
+            Assembly currentAssembly = Assembly.GetExecutingAssembly();
+            String resourceName = GetResourceName(currentAssembly);
+            ResourceAssembly = Assembly.Load(resourceName);
         }
         #endregion
-        #region FolderDesigner_AssemblyResolve
+        #region CurrentDomain_AssemblyResolve
         /// <summary>
         /// Resolve handler that loads a requested assembly from an embedded resource of this
         /// assembly, when the request matches the name taken from this assembly.
         /// </summary>
-        static Assembly FolderDesigner_AssemblyResolve(object sender, ResolveEventArgs args)
+        static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
             Assembly currentAssembly = null;
             String assemblyName = null;
@@ -50,16 +50,16 @@ namespace CytaTro.KeePass
             try
             {
                 currentAssembly = Assembly.GetExecutingAssembly();
-                assemblyName = FolderDesigner_AssemblyResolve(currentAssembly);
+                assemblyName = GetResourceName(currentAssembly);
 
-                // Only a matching request is served; any other request falls through to
-                // null so other handlers or the default probing can answer it.
+                // Only a matching request is served; any other request gets null, so other
+                // handlers or the default probing can answer it.
                 if (args.Name.StartsWith(assemblyName))
                 {
                     resourceStream = currentAssembly.GetManifestResourceStream(assemblyName);
                     // Same call and constant as the packed tables in SolutionSet and RegistryType,
                     // so the resource goes through the same reading.
-                    rawAssembly = PluginDesigner.IncreaseReference(97L, resourceStream);
+                    rawAssembly = PluginDesigner.Unpack(97L, resourceStream);
                     return Assembly.Load(rawAssembly);
                 }
 
@@ -67,7 +67,7 @@ namespace CytaTro.KeePass
             }
             catch (Exception ex)
             {
-                AddinEditor.InsertPage(ex, sender, args, currentAssembly, assemblyName, resourceStream, rawAssembly);
+                AddinEditor.ReportException(ex, sender, args, currentAssembly, assemblyName, resourceStream, rawAssembly);
                 throw;
             }
         }
@@ -76,34 +76,34 @@ namespace CytaTro.KeePass
         /// Cuts the name at the first comma, so "Name, Version=..." keeps only "Name"; with no
         /// comma the whole text is kept.
         /// </summary>
-        static String FolderDesigner_AssemblyResolve(Assembly assembly)
+        static String GetResourceName(Assembly assembly)
         {
             String assemblyName = null;
-            int indexOfComa = 0;
+            int indexOfComma = 0;
 
             try
             {
                 assemblyName = assembly.FullName;
-                indexOfComa = assemblyName.IndexOf(',');
+                indexOfComma = assemblyName.IndexOf(',');
 
-                if (indexOfComa >= 0)
-                    assemblyName = assemblyName.Substring(0, indexOfComa);
+                if (indexOfComma >= 0)
+                    assemblyName = assemblyName.Substring(0, indexOfComma);
 
                 return assemblyName + '&';
             }
             catch (Exception ex)
             {
-                AddinEditor.ListSymbol(ex, assembly, assemblyName, indexOfComa);
+                AddinEditor.ReportException(ex, assembly, assemblyName, indexOfComma);
                 throw;
             }
         }
         #endregion
-        #region TypeDesigner_AssemblyResolve
+        #region CurrentDomain_ResourceResolve
         /// <summary>
-        /// Serves any request whose name matches one entry of the list taken from FileDesigner,
-        /// handing back FileDesigner itself.
+        /// Serves any request whose name matches one entry of the list taken from ResourceAssembly,
+        /// handing back ResourceAssembly itself.
         /// </summary>
-        static Assembly TypeDesigner_AssemblyResolve(object sender, ResolveEventArgs args)
+        static Assembly CurrentDomain_ResourceResolve(object sender, ResolveEventArgs args)
         {
             String resourceName = null;
             Assembly result = null;
@@ -112,11 +112,11 @@ namespace CytaTro.KeePass
 
             try
             {
-                // Until the static constructor has set FileDesigner, this handler falls to the
+                // Until the static constructor has set ResourceAssembly, this handler falls to the
                 // final return, which then yields null.
-                if (FileDesigner != null)
+                if (ResourceAssembly != null)
                 {
-                    list = FileDesigner.GetManifestResourceNames();
+                    list = ResourceAssembly.GetManifestResourceNames();
 
                     for (i = 0; i < list.Length; i++)
                     {
@@ -124,7 +124,7 @@ namespace CytaTro.KeePass
 
                         if (string.Equals(resourceName, args.Name))
                         {
-                            result = FileDesigner;
+                            result = ResourceAssembly;
                             return result;
                         }
                     }
@@ -132,11 +132,11 @@ namespace CytaTro.KeePass
                     return null;
                 }
 
-                return FileDesigner;
+                return ResourceAssembly;
             }
             catch (Exception ex)
             {
-                AddinEditor.InsertPage(ex, sender, args, resourceName, result, list, i);
+                AddinEditor.ReportException(ex, sender, args, resourceName, result, list, i);
                 throw;
             }
         }
